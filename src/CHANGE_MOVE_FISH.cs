@@ -1,0 +1,35 @@
+using UnityEngine;
+
+public class CHANGE_MOVE_FISH : MonoBehaviour {
+	float K;
+	float Timer = 5;
+	public void ChangeMove(){
+	UnityEngine.NavMeshAgent agent =  gameObject.GetComponent<UnityEngine.NavMeshAgent>();
+	if (agent.speed < 8){
+		agent.speed = 8;
+		agent.angularSpeed = 200;
+	}
+	else{
+		agent.speed = 2;
+		agent.angularSpeed = 120;
+	}
+	}
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	K = K + 1*Time.deltaTime*1;	
+		if (K>Timer){
+			ChangeMove();
+			Timer = Random.Range(5,15);
+			K = 0;
+
+		}
+
+
+	}
+}

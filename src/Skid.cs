@@ -1,0 +1,41 @@
+using UnityEngine;
+
+public class Skid : MonoBehaviour {
+			public ParticleSystem left, right;
+			private int _index;
+			public float skidThreshold = 3f;
+			private float [] _latestPosition = new float[3];
+	void Start () {
+	
+	}
+	
+	void Update () {
+
+					var difference = 0f;
+					_latestPosition[_index] = transform.rotation.eulerAngles.y;
+
+					Debug.DrawRay(transform.position, -transform.forward);
+					if (_index++ == 2){
+                _index = 2;
+                difference = _latestPosition[2] - 2f * _latestPosition[1] + _latestPosition[0];
+                Debug.Log(difference);
+                _latestPosition[0] = _latestPosition[1];
+                _latestPosition[1] = _latestPosition[2];
+        }
+
+        if (difference > skidThreshold && !left.isPlaying && !right.isPlaying ) {
+                left.Stop();
+                left.Clear();
+                left.Simulate(0);
+                left.Play();
+                Debug.Log(difference + " right");
+        }
+        if (difference < -skidThreshold && !left.isPlaying && !right.isPlaying ) {
+                right.Stop();
+                right.Clear();
+                right.Simulate(0);
+                right.Play();
+                Debug.Log(difference + " left");
+        }
+	}
+}
