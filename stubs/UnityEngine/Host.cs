@@ -46,6 +46,9 @@ namespace UnityEngine
         public static GameObject Prefab(GameObject go) { go.prefab = true; return go; }
         public static void Resource(string name, GameObject prefab) => resources[name] = Prefab(prefab);
 
+        /// <summary>The scene's objects of that name, active or not.</summary>
+        public static GameObject[] All(string name) => objects.Where(g => g.name == name && g.inScene).ToArray();
+
         // ---- frames ----
         public static void Run(float seconds, float dt = 0.02f)
         {
