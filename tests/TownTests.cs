@@ -172,3 +172,170 @@ public class TownTests : Game
         NoErrors();
     }
 }
+
+/// <summary>The town's hazards, triggers and garage trip.</summary>
+public class TownTripTests : Game
+{
+    static GameObject Ice(string name, GameObject shadow)
+    {
+        var ice = Prefab(name);
+        Box(ice, 2.5f, true);
+        Add<IceRay>(ice).shadow1 = shadow;
+        return ice;
+    }
+
+    [Fact]
+    public void IceStorm()
+    {
+        var s = new TownScene();
+        var fall = Add<IceFall>(Obj("ice fall"));
+        var shadow = Prefab("shadow");
+        fall.ice1 = Ice("ice1", shadow);
+        fall.ice2 = Ice("ice2", shadow);
+        fall.ice3 = Ice("ice3", shadow);
+        Seconds(3.02f);
+        var ice = new[] { "ice1(Clone)", "ice2(Clone)", "ice3(Clone)" }.SelectMany(Host.All).ToList();
+        Assert.Equal(10, ice.Count);
+        Assert.Contains(ice, i => i.transform.position == new Vector3(0, 20, 0));
+        fall.enabled = false;
+        Frames(1);
+        Assert.Equal(10, Count("shadow(Clone)"));
+        Seconds(5);
+        Assert.All(ice, i => Assert.True(i == null));
+        Assert.Equal(0, Count("shadow(Clone)"));
+        Assert.Equal(4, s.mover.Health);
+        NoErrors();
+    }
+
+    [Fact]
+    public void IceThatDoesNotLandMeltsAfterTenSeconds()
+    {
+        new TownScene().player.transform.position = new Vector3(0, -300, 0);
+        var ice = Obj("ice", 80, 20, 80);
+        Add<IceRay>(ice).shadow1 = Prefab("shadow");
+        Box(Obj("deep floor", 80, -400, 80), 10);
+        Seconds(9.9f);
+        Assert.True(ice != null);
+        Seconds(0.2f);
+        Assert.True(ice == null && Count("shadow(Clone)") == 0);
+    }
+
+    [Fact]
+    public void Enemy()
+    {
+        var s = new TownScene();
+        var e = Obj("enemy", 10, 0, 0);
+        var agent = Add<NavMeshAgent>(e);
+        var walk = Add<Animator>(e);
+        var body = Add<CapsuleCollider>(e);
+        var en = Add<enemy>(e);
+        en.player = s.player;
+        en.startpoint = Obj("start", 10, 0, 0);
+        en.hitfx = Prefab("hitfx");
+        Frames(2);
+        Assert.True(walk.GetBool("walk"));
+        Near(Vector3.zero, agent.destination);
+        Assert.True(TownScene.RunUntil(() => s.mover.Health < 5));
+        Assert.Equal(1, Count("hitfx(Clone)"));
+        Assert.False(body.enabled);
+        Seconds(2.9f);
+        Assert.Equal(4, s.mover.Health);
+        Seconds(0.2f);
+        Assert.Equal(3, s.mover.Health);
+        s.player.transform.position = new Vector3(40, 0, 0);
+        Frames(2);
+        Near(new Vector3(10, 0, 0), agent.destination);
+    }
+
+    [Fact]
+    public void Map()
+    {
+        var player = Body("player", 10, 0, 0);
+        var trigger = Obj("map trigger");
+        Box(trigger, 2, true);
+        var map = Add<MapTrigger>(trigger);
+        map.map = Off("map");
+        map.paper = new AudioClip();
+        map.audio = Audio();
+        Frames(1);
+        player.transform.position = Vector3.zero;
+        Frames(1);
+        Assert.True(map.map.activeSelf && Time.timeScale == 0);
+        Assert.Equal(map.paper, Assert.Single(map.audio.played));
+        trigger.SendMessage("OnTriggerExit", player.GetComponent<BoxCollider>());
+        Assert.False(map.map.activeSelf);
+        Assert.Equal(1, Time.timeScale);
+        map.map.SetActive(true);
+        Time.timeScale = 0;
+        Add<closemap>(map.map).Offmap();
+        Assert.False(map.map.activeSelf);
+        Assert.Equal(1, Time.timeScale);
+    }
+
+    [Fact]
+    public void PauseMenu()
+    {
+        var p = Add<pause>(Obj("pause"));
+        p.pauseOnButton = Obj("on");
+        p.pauseOffButton = Off("off");
+        p.pauseUI = Off("pauseUI");
+        p.restartUI = Off("restartUI");
+        p.homeUI = Off("homeUI");
+        p.camoff = Obj("cam");
+        GameObject[] all = { p.pauseOnButton, p.pauseOffButton, p.pauseUI, p.restartUI, p.homeUI };
+        bool[] Shown() => all.Select(g => g.activeSelf).ToArray();
+        p.StopGame();
+        Assert.Equal(new[] { false, true, true, false, false }, Shown());
+        Assert.Equal(0, Time.timeScale);
+        p.RestIco();
+        Assert.Equal(new[] { false, true, false, true, false }, Shown());
+        p.HomeIco();
+        Assert.Equal(new[] { false, true, false, false, true }, Shown());
+        p.ContGame();
+        Assert.Equal(new[] { true, false, false, false, false }, Shown());
+        Assert.Equal(1, Time.timeScale);
+        p.Qiut();
+        Assert.Equal("Menu", Application.loadedLevelName);
+        Assert.False(p.camoff.activeSelf);
+        Application.loadedLevel = 4;
+        p.Restart();
+        Assert.Equal("LoadLevel 4", log.Last());
+    }
+
+    [Fact]
+    public void KeysOpenTheTeleport()
+    {
+        var player = Body("player", 0, 0, -10);
+        var counter = Add<keyCounter>(Obj("counter"));
+        counter.keysUI = Obj("keysUI");
+        counter.keysallUI = Off("keysallUI");
+        counter.teleportTrigger = Off("teleport");
+        var cover = Obj("telecover");
+        var keys = Enumerable.Range(0, 4).Select(i =>
+        {
+            var k = Add<keyTrigger>(Obj("key trigger", i * 5));
+            Box(k.gameObject, 1, true);
+            k.streetkey = Obj("key", i * 5, 1);
+            k.counter = counter.gameObject;
+            k.starsfx = Prefab("stars");
+            k.KeyUI = Off("keyUI");
+            k.audio = Audio();
+            return k;
+        }).ToList();
+        Frames(1);
+        for (int i = 0; i < 4; i++)
+        {
+            Assert.False(counter.teleportTrigger.activeSelf);
+            player.transform.position = new Vector3(i * 5, 0, 0);
+            Frames(1);
+            Assert.Equal(i + 1, counter.keys);
+            Assert.True(keys[i].KeyUI.activeSelf);
+        }
+        Frames(1);
+        Assert.True(keys.All(k => k == null) && Host.All("key").Length == 0);
+        Assert.Equal(4, Count("stars(Clone)"));
+        Assert.True(counter.keysallUI.activeSelf && !counter.keysUI.activeSelf && counter.teleportTrigger.activeSelf);
+        Frames(30);
+        Assert.True(cover.transform.localScale.y <= 0);
+    }
+}
