@@ -339,3 +339,118 @@ public class TownTripTests : Game
         Assert.True(cover.transform.localScale.y <= 0);
     }
 }
+
+/// <summary>The garage trip, the glove, the book and the level's controls.</summary>
+public class TownGarageTests : Game
+{
+    [Fact]
+    public void ToTheGarageAndBack()
+    {
+        var s = new TownScene();
+        var agent = s.player.GetComponent<NavMeshAgent>();
+        var tp = Obj("teleport", 0, 0, 10);
+        Box(tp, 1, true);
+        var t = Add<teleportTrigger>(tp);
+        t.player = s.player;
+        t.home = Obj("home");
+        t.garage = Off("garage");
+        t.cyclone = Off("cyclone");
+        t.garcyclone = Off("garcyclone");
+        t.teleporttrigger = tp;
+        t.teleSound = new AudioClip();
+        t.audio = Audio();
+        Frames(1);
+        TownScene.Click(new Vector3(0, 0, 9.2f));
+        TownScene.RunUntil(() => t.cyclone.activeSelf);
+        Assert.Equal(new[] { false, false, false }, new[] { agent.enabled, s.mover.enabled, s.player.GetComponent<Animator>().GetBool("run") });
+        Seconds(3.02f);
+        Assert.Single(t.audio.played);
+        Seconds(3);
+        Assert.True(t.garage.activeSelf && t.garcyclone.activeSelf);
+        Assert.Equal(new[] { false, false, false, false }, new[] { t.cyclone.activeSelf, s.player.activeSelf, tp.activeSelf, t.home.activeSelf });
+        Seconds(4);
+        Assert.True(s.player.activeSelf && agent.enabled && s.mover.enabled);
+        Near(new Vector3(3.51f, -7.36f, 9.79f), s.player.transform.position);
+        Seconds(3);
+        Assert.False(t.garcyclone.activeSelf);
+
+        var doorClosed = Obj("closed");
+        var doorOpened = Off("opened");
+        var outTrigger = Obj("out", 30, 0, 0, active: false);
+        Box(outTrigger, 1, true);
+        var o = Add<garageOutTrigger>(outTrigger);
+        o.garage = t.garage;
+        o.player = s.player;
+        o.home = t.home;
+        o.cyclone = Off("out cyclone");
+        o.homecyclone = Off("home cyclone");
+        o.audio = Audio();
+        var yellow = Add<garageYellowBoxTrigger>(Obj("yellow box", 10, 0, 0));
+        Box(yellow.gameObject, 1, true);
+        yellow.closedDoor = doorClosed;
+        yellow.openedDoor = doorOpened;
+        yellow.garageouttrigger = outTrigger;
+        yellow.firework = Off("firework");
+        yellow.garagefirework = Obj("garage firework");
+        yellow.keysallUI = Obj("keysallUI");
+        yellow.audio = Audio();
+        Frames(1);
+        s.player.transform.position = new Vector3(10, 0, 0);
+        Frames(1);
+        Assert.True(yellow == null && doorOpened.activeSelf && !doorClosed.activeSelf && outTrigger.activeSelf);
+        Assert.True(GameObject.Find("firework") != null && GameObject.Find("garage firework") == null && GameObject.Find("keysallUI") == null);
+        s.player.transform.position = new Vector3(30, 0, 0);
+        Frames(1);
+        Assert.True(o.cyclone.activeSelf && !agent.enabled && !s.mover.enabled);
+        Seconds(5);
+        Assert.True(o.homecyclone.activeSelf && t.home.activeSelf && !t.garage.activeSelf && !outTrigger.activeSelf && !s.player.activeSelf);
+        Seconds(3);
+        Assert.True(s.player.activeSelf && agent.enabled && s.mover.enabled);
+        Near(new Vector3(18.5f, -13.12f, 21.2f), s.player.transform.position);
+        Assert.Equal(3, o.audio.played.Count);
+    }
+
+    [Fact]
+    public void GarageDoorsAndEffects()
+    {
+        var player = Body("player", 0, 0, -10);
+        Add<NavMeshAgent>(player).enabled = false;
+        Add<MoveToClickPoint>(player).enabled = false;
+        var g = Add<garage_trigger1>(Obj("garage trigger"));
+        Box(g.gameObject, 1, true);
+        g.closedDoor = Obj("closed");
+        g.openedDoor = Off("opened");
+        g.garageouttrigger = Off("out");
+        var garage = Obj("garage");
+        Add<house>(Obj("house")).garage = garage;
+        var sound = Add<garageSound>(Obj("garage sound"));
+        Add<AudioSource>(sound.gameObject);
+        var fx = Add<destroyfx>(Obj("fx"));
+        var cyclone = Add<homeCyclone>(Obj("cyclone"));
+        var position = Add<setPlayerPosition>(Obj("set position"));
+        position.player = player;
+        position.cyclone = Obj("cyclone 1");
+        position.home = Obj("home");
+        position.teleporttrigger = Obj("teleport");
+        var position2 = Add<setplayerposition2>(Off("set position 2"));
+        position2.player = player;
+        position2.cyclone = Obj("cyclone 2");
+        position2.home = Obj("home 2");
+        Frames(1);
+        Assert.False(garage.activeSelf || player.activeSelf || position.home.activeSelf || position.teleporttrigger.activeSelf);
+        position2.gameObject.SetActive(true);
+        Seconds(3);
+        Assert.True(fx == null && cyclone != null && !position2.home.activeSelf);
+        Seconds(1.02f);
+        Assert.True(player.activeSelf && player.GetComponent<NavMeshAgent>().enabled && player.GetComponent<MoveToClickPoint>().enabled);
+        Near(new Vector3(3.51f, -7.36f, 9.79f), player.transform.position);
+        Assert.Single(sound.GetComponent<AudioSource>().played);
+        Seconds(1);
+        Assert.True(cyclone == null);
+        Seconds(2);
+        Assert.False(position.cyclone.activeSelf || position2.cyclone.activeSelf);
+        player.transform.position = Vector3.zero;
+        Frames(2);
+        Assert.True(g == null && g.openedDoor.activeSelf && !g.closedDoor.activeSelf && g.garageouttrigger.activeSelf);
+    }
+}
