@@ -171,6 +171,49 @@ public class TownTests : Game
         Assert.True(last.winUI.activeSelf && !last.pauseUI.activeSelf && Time.timeScale == 0);
         NoErrors();
     }
+
+    [Fact]
+    public void DeliverThePartsOnOtherStreets()
+    {
+        var player = Body("player", 0, 0, -10);
+        var stars = Prefab("stars");
+        var partUI = Off("partUI");
+        T Trigger<T>(float x) where T : MonoBehaviour, new()
+        {
+            var t = Add<T>(Obj(typeof(T).Name, x, active: x == 0));
+            Box(t.gameObject, 1, true);
+            Set(t, "starsfx", stars);
+            Set(t, "partUI", partUI);
+            Set(t, "audio", Audio());
+            return t;
+        }
+        var part = Trigger<mPartTrigger>(0);
+        var home = Trigger<mHomeTrigger>(10);
+        var last = Trigger<mHomeTriggerLast>(20);
+        part.homeTrigger = home.gameObject;
+        home.homepart = Off("homepart");
+        home.streetpart = Off("streetpart");
+        last.homepart = Off("homepart 2");
+        last.partAllUI = Off("partAllUI");
+        last.lasergun = Off("lasergun");
+        last.winUI = Off("winUI");
+        last.pauseUI = Obj("pauseUI");
+        Frames(1);
+        last.gameObject.SetActive(true);
+        foreach (var x in new[] { 0, 10 })
+        {
+            player.transform.position = new Vector3(x, 0, 0);
+            Frames(2);
+        }
+        Assert.True(part == null && home == null && home.homepart.activeSelf && home.streetpart.activeSelf && !partUI.activeSelf);
+        partUI.SetActive(true);
+        player.transform.position = new Vector3(20, 0, 0);
+        Frames(1);
+        Assert.True(last.homepart.activeSelf && last.partAllUI.activeSelf && last.lasergun.activeSelf && !partUI.activeSelf && !last.winUI.activeSelf);
+        Assert.Equal(3, Count("stars(Clone)"));
+        Seconds(2);
+        Assert.True(last.winUI.activeSelf && !last.pauseUI.activeSelf && Time.timeScale == 0);
+    }
 }
 
 /// <summary>The town's hazards, triggers and garage trip.</summary>
@@ -452,5 +495,186 @@ public class TownGarageTests : Game
         player.transform.position = Vector3.zero;
         Frames(2);
         Assert.True(g == null && g.openedDoor.activeSelf && !g.closedDoor.activeSelf && g.garageouttrigger.activeSelf);
+    }
+
+    [Fact]
+    public void GloveAndSave()
+    {
+        var player = Body("player", 0, 0, -10);
+        var glove = Add<gloveBoxTrigger>(Obj("glove box"));
+        Box(glove.gameObject, 1, true);
+        glove.box = Add<Animation>(Obj("box"));
+        glove.glove = Obj("glove");
+        glove.book = Off("book");
+        glove.firework = Obj("firework");
+        glove.gloveUI = Off("gloveUI");
+        glove.audio = Audio();
+        Frames(1);
+        player.transform.position = Vector3.zero;
+        Frames(1);
+        Assert.Equal("C4D Animation Take", glove.box.played);
+        Assert.False(PlayerPrefs.HasKey("glovesave"));
+        Seconds(2);
+        Assert.Equal(1, PlayerPrefs.GetInt("glovesave"));
+        Assert.True(glove == null && glove.book.activeSelf && glove.gloveUI.activeSelf && !glove.glove.activeSelf && !glove.firework.activeSelf);
+
+        Add<NavMeshAgent>(player);
+        var save = Add<save>(Off("save"));
+        save.player = player;
+        var shown = new[] { "dooropen", "firework" }.Select(f => Set(save, f, Off(f))).ToList();
+        var hidden = new[] { "roof", "telecover", "keyandtriggers", "garagetrigger", "doorclosed", "garagefirework", "teleportTrigger" }
+            .Select(f => Set(save, f, Obj(f))).ToList();
+        save.gameObject.SetActive(true);
+        Frames(1);
+        Near(new Vector3(18.5f, -13.12f, 21.2f), player.transform.position);
+        Assert.True(shown.All(o => o.activeSelf) && hidden.All(o => !o.activeSelf));
+        Add<resetGloveSave>(Obj("reset"));
+        Frames(1);
+        Assert.Equal(0, PlayerPrefs.GetInt("glovesave"));
+    }
+
+    static book Book(TownScene s, float timeleft)
+    {
+        var b = Add<book>(Obj("book", 0, 0, 20));
+        var agent = Add<NavMeshAgent>(b.gameObject);
+        agent.speed = 10;
+        Box(b.gameObject, 1, true).center = new Vector3(0, 1.5f, 0);
+        b.wapoints = new[] { Obj("w0", 0, 0, 20), Obj("w1", 20, 0, 20), Obj("w2", -20, 0, 20) };
+        b.lastpoint = Obj("last", 0, 0, 40);
+        b.teleportTrigger = Off("teleport");
+        b.lasttrigger = Off("last trigger");
+        b.startsfx = Prefab("stars");
+        b.audio = Audio();
+        b.camera = s.camera;
+        Add<CameraFilterPack_Color_GrayScale>(s.camera).enabled = false;
+        b.gameOverUI = Off("gameOverUI");
+        b.pauseButtonUI = Obj("pause button");
+        b.timeleft = timeleft;
+        return b;
+    }
+
+    [Fact]
+    public void RunawayBook()
+    {
+        var s = new TownScene();
+        var b = Book(s, 5);
+        var agent = b.GetComponent<NavMeshAgent>();
+        Frames(1);
+        Assert.Contains(b.currentPoint, b.wapoints.Skip(1));
+        var first = b.currentPoint;
+        Assert.True(TownScene.RunUntil(() => b.currentPoint != first || b.index != 1 && b.index != 2));
+        Seconds(4);
+        Near(b.lastpoint.transform.position, agent.destination);
+        Assert.False(b.gameOverUI.activeSelf);
+        Seconds(3);
+        Assert.True(b.gameOverUI.activeSelf && !b.pauseButtonUI.activeSelf && s.camera.GetComponent<CameraFilterPack_Color_GrayScale>().enabled);
+        var last = Add<lastWayPointTrigger>(Obj("last waypoint", 50));
+        Box(last.gameObject, 1, true);
+        last.player = s.player;
+        var book = Body("book", 50, 0, 5);
+        Frames(1);
+        book.transform.position = new Vector3(50, 0, 0);
+        Frames(1);
+        Assert.Equal(0, s.mover.Health);
+    }
+
+    [Fact]
+    public void CatchingTheBook()
+    {
+        var s = new TownScene();
+        var b = Book(s, 60);
+        Frames(1);
+        TownScene.Click(new Vector3(0, 0, 19));
+        Assert.True(TownScene.RunUntil(() => b == null));
+        Assert.True(b.teleportTrigger.activeSelf && b.lasttrigger.activeSelf);
+        Assert.Equal(1, Count("stars(Clone)"));
+        Assert.Single(b.audio.played);
+    }
+
+    [Fact]
+    public void StopsAndFootprints()
+    {
+        var s = new TownScene();
+        var block = Add<blockTrigger>(Obj("block", 0, 0, 6));
+        Box(block.gameObject, 1, true);
+        block.player = s.player;
+        var steps = Add<footsteps>(Obj("feet", 10, 0.5f, 10));
+        steps.footptep = Prefab("print");
+        Frames(1);
+        TownScene.Click(new Vector3(0, 0, 10));
+        Assert.True(TownScene.RunUntil(() => log.Contains("stop")));
+        Assert.False(s.player.GetComponent<NavMeshAgent>().hasPath);
+        Assert.InRange(s.player.transform.position.z, 4, 6);
+        var before = Count("print(Clone)");
+        Seconds(1.02f);
+        var prints = Host.All("print(Clone)");
+        Assert.InRange(prints.Length - before, 6, 7);
+        Near(new Vector3(10, 0.1f, 10), prints[0].transform.position);
+    }
+
+    [Fact]
+    public void LevelStart()
+    {
+        var count = Add<startCountDown>(Obj("count"));
+        count.counterUI = Obj("counter");
+        var text = Add<Text>(count.counterUI);
+        count.UIpause = Off("pause button");
+        var arrows = Add<removeCursor>(Obj("arrows"));
+        arrows.UIpausebutton = count.UIpause;
+        var shown = new[] { "up", "down", "left", "right" }.Select(f => Set(arrows, f, Obj(f))).ToList();
+        Time.timeScale = 0;
+        var scale = Add<timescale>(Obj("timescale"));
+        var seen = new System.Collections.Generic.List<string>();
+        for (int i = 0; i < 200; i++) { Host.Step(); if (count != null && seen.LastOrDefault() != text.text) seen.Add(text.text); }
+        Assert.Equal(new[] { "3", "2", "1", "0" }, seen);
+        Assert.Equal(1, Time.timeScale);
+        Assert.False(scale.gameObject.activeSelf);
+        Assert.False(count.UIpause.activeSelf || shown.Any(a => a.activeSelf));
+        Seconds(0.2f);
+        Assert.True(count == null && count.UIpause.activeSelf && !count.counterUI.activeSelf);
+        Assert.True(shown.All(a => a.activeSelf));
+    }
+
+    [Fact]
+    public void OnScreenControls()
+    {
+        var player = Obj("player");
+        var body = Add<Rigidbody>(player);
+        var ramp = Add<launchRampTrigger>(Obj("controller"));
+        ramp.player = player;
+        ramp.moveSpeed = 500;
+        var buttons = new MonoBehaviour[] { Add<up>(Obj("up")), Add<down>(Obj("down")), Add<left>(Obj("left")), Add<right>(Obj("right")) };
+        Vector3[] pushes = { Vector3.left, Vector3.right, Vector3.back, Vector3.forward };
+        foreach (var b in buttons) Set(b, "controller", ramp.gameObject);
+        Frames(1);
+        for (int i = 0; i < 4; i++)
+        {
+            body.velocity = Vector3.zero;
+            ((UnityEngine.EventSystems.IPointerDownHandler)buttons[i]).OnPointerDown(null);
+            Frames(11);
+            Near(pushes[i] * 2, body.velocity, 0.05f);
+            ((UnityEngine.EventSystems.IPointerUpHandler)buttons[i]).OnPointerUp(null);
+            Frames(1);
+            var v = body.velocity;
+            Frames(5);
+            Assert.Equal(v, body.velocity);
+        }
+        var forward = Add<goForward>(Obj("forward"));
+        forward.up = true;
+        forward.OnPointerDown(null);
+        Assert.Equal(1, forward.axisV);
+        forward.OnPointerUp(null);
+        Assert.Equal(0, forward.axisV);
+        var wasd = Add<UICont>(Obj("wasd"));
+        Host.mousePosition = new Vector3(70, Screen.height - 30);
+        Host.Mouse(0, true);
+        Frames(1);
+        Assert.Equal(1, wasd.axisV);
+        Host.mousePosition = new Vector3(110, Screen.height - 70);
+        Frames(1);
+        Assert.True(wasd.axisH == 1 && wasd.axisV == 0);
+        Host.Mouse(0, false);
+        Frames(1);
+        Assert.Equal(0, wasd.axisH);
     }
 }
