@@ -22,7 +22,7 @@ public void SetImageOnScore(){
 			Time.timeScale = 0;
 			winUI.SetActive (true);}
 	
-	int imageId = 4 + Score;
+	int imageId = 5 + Score;
 	Image image = GetComponent<Image>();    
 	image.sprite =mass[imageId];
 
