@@ -40,19 +40,19 @@ public class raycasting : MonoBehaviour
                 // Hitting anything else resets the bar and unhighlights each known pickup that is
                 // still active; inactive ones are skipped.
                 a.SetNull();
-				if (bucket.activeSelf)
+				if (bucket != null && bucket.activeSelf)
                 {
                     bucket.GetComponent<InteractableObjectController>().Unhighlight();
                 }
-                if (bucketOnHead.activeSelf)
+                if (bucketOnHead != null && bucketOnHead.activeSelf)
                 {
                     bucketOnHead.GetComponent<InteractableObjectController>().Unhighlight();
                 }
-                if (Gun1.activeSelf)
+                if (Gun1 != null && Gun1.activeSelf)
                 {
                     Gun1.GetComponent<InteractableObjectController>().Unhighlight();
                 }
-                if (Gun2.activeSelf)
+                if (Gun2 != null && Gun2.activeSelf)
                 {
                     Gun2.GetComponent<InteractableObjectController>().Unhighlight();
                 }

@@ -212,4 +212,256 @@ public class FishTests : Game
         Assert.True(TownScene.RunUntil(() => hl.score == 1));
         Assert.True(fish == null && Host.All("FishController").Length == 0);
     }
+
+    [Fact]
+    public void FishWander()
+    {
+        var points = Obj("points");
+        for (int i = 0; i < 4; i++) Obj("point", i * 10, 0, 10, points);
+        var wanderers = new MonoBehaviour[] { Add<FishMoveConroller>(Obj("fish")), Add<MoveEnemy>(Obj("enemy")) };
+        foreach (var w in wanderers)
+        {
+            Add<NavMeshAgent>(w.gameObject).speed = 20;
+            Set(w, "wayPoints", points);
+        }
+        var seen = new System.Collections.Generic.HashSet<float>();
+        for (int i = 0; i < 1000; i++)
+        {
+            Host.Step();
+            foreach (var w in wanderers) seen.Add(((Vector3)w.GetType().GetField("_target").GetValue(w)).x);
+        }
+        Assert.Equal(new float[] { 0, 10, 20 }, seen.OrderBy(x => x));
+
+        for (int i = 0; i < 3; i++) Obj("wp", i * 10 - 10, 0, 20, tag: "waypoints");
+        var fm = Add<fishMove>(Obj("fish 2"));
+        Add<NavMeshAgent>(fm.gameObject);
+        fm.anim = Add<Animator>(fm.gameObject);
+        var speeds = new[] { Add<NavMeshAgent>(Obj("fast")), Add<NavMeshAgent>(Obj("movie")) };
+        Add<CHANGE_MOVE_FISH>(speeds[0].gameObject);
+        Add<Change_Speed_movie>(speeds[1].gameObject);
+        Seconds(2.9f);
+        Assert.Empty(fm.anim.triggers);
+        Assert.All(speeds, a => Assert.Equal(3.5f, a.speed));
+        Seconds(2.2f);
+        Assert.Equal(new[] { "fly" }, fm.anim.triggers);
+        Assert.All(speeds, a => Assert.True(a.speed == 8 && a.angularSpeed == 200));
+        var caught = Add<flyBubbles>(Obj("BubbleSphere(Clone)"));
+        caught.enabled = false;
+        caught.getFish = true;
+        var slowAt = new float[2];
+        var visited = new System.Collections.Generic.HashSet<GameObject>();
+        for (int i = 1; i <= 750; i++)
+        {
+            Host.Step();
+            visited.Add(fm.currentwayPoint);
+            for (int k = 0; k < 2; k++) if (slowAt[k] == 0 && speeds[k].speed == 2 && speeds[k].angularSpeed == 120) slowAt[k] = i * 0.02f;
+        }
+        Assert.All(slowAt, t => Assert.InRange(t, 4.9f, 14.1f));
+        Assert.True(visited.Count > 1);
+        Assert.Single(fm.anim.triggers);
+    }
+
+    static NoteStanScript Stan()
+    {
+        var stan = Add<NoteStanScript>(Obj("NoteStan"));
+        Add<Image>(stan.gameObject);
+        stan.mass = Enumerable.Range(-5, 11).Select(i => new Sprite { name = i.ToString() }).ToArray();
+        stan.restartButton = Off("restart");
+        stan.loseUI = Off("loseUI");
+        stan.winUI = Off("winUI");
+        return stan;
+    }
+
+    static string Shown(NoteStanScript stan) => stan.GetComponent<Image>().sprite.name;
+
+    [Fact]
+    public void FishFight()
+    {
+        Gaze();
+        var stan = Stan();
+        var root = Obj("Root fish", 0, 0, 10);
+        var fish = Obj("FishController", 0, 0, 10, root);
+        var fight = Add<FightFishScript>(fish);
+        fight.StartFight = true;
+        var fishy = Obj("FishAnimator", 0, 0, 10, fish);
+        Box(fishy);
+        Add<Rigidbody>(fishy).isKinematic = true;
+        var anim = Add<Animator>(fishy);
+        var shooter = Add<jumpAndFireFish>(fishy);
+        shooter.stan = stan.gameObject;
+        shooter.audio = Audio();
+        var kluch = Prefab("kluch");
+        kluch.tag = "kluchAmmo";
+        Add<MeshRenderer>(kluch);
+        Add<bullet>(kluch);
+        Box(kluch, 0.2f, true);
+        Add<Rigidbody>(kluch).isKinematic = true;
+        shooter.bullet = kluch;
+        var face = Obj("Camera", 0, 0, 1);
+        Box(face, 1, true);
+        Add<CameraHit>(face).stan = stan.gameObject;
+        Frames(2);
+        Assert.Equal(new[] { "flybool" }, anim.triggers);
+        Near(Vector3.back, root.transform.forward);
+        Near(Vector3.back, fish.transform.forward);
+        var note = Body("nota", 0, 0, 5);
+        note.tag = "notaAmmo";
+        note.GetComponent<BoxCollider>().isTrigger = true;
+        note.transform.position = new Vector3(0, 0, 10);
+        Frames(1);
+        Assert.Equal(1, stan.Score);
+        Assert.Equal("1", Shown(stan));
+        Seconds(6);
+        var shot = Assert.Single(Host.All("kluch(Clone)"));
+        Assert.Single(shooter.audio.played);
+        Seconds(0.5f);
+        Assert.InRange(shot.transform.position.z, 4, 6);
+        Assert.True(TownScene.RunUntil(() => stan.Score == 0));
+        var fishNote = Body("fish note", 0, 0, 10);
+        Add<nota_fish_fly>(fishNote);
+        Assert.True(TownScene.RunUntil(() => stan.Score == -1));
+        Assert.True(TownScene.RunUntil(() => fishNote == null));
+        Assert.Equal("-1", Shown(stan));
+
+        var up = Add<AudioSource>(Obj("sound_splash_fish_up"));
+        var down = Add<AudioSource>(Obj("sound_splash_fish_down"));
+        var sound = Add<fish_sound>(Obj("sounds", parent: fish));
+        Frames(1);
+        sound.Sound_Fish_Up();
+        sound.Sound_Fish_Down();
+        sound.SetShoot();
+        Assert.True(up.isPlaying && down.isPlaying && fight.Shoot);
+        // jumpAndFireFish's OnEnable comes before its Start has taken the Animator, as in Unity.
+        Assert.Single(log, l => l.StartsWith("!NullReferenceException"));
+    }
+
+    [Fact]
+    public void ScoreLimits()
+    {
+        var stan = Stan();
+        var grey = Add<CameraFilterPack_Color_GrayScale>(Obj("camera"));
+        var again = Add<restart>(Obj("restarter"));
+        again.stan = stan.gameObject;
+        again.camera = grey.gameObject;
+        again.restButton = stan.restartButton;
+        stan.Score = -5;
+        stan.SetImageOnScore();
+        Assert.Equal("-5", Shown(stan));
+        Assert.True(stan.loseUI.activeSelf && stan.restartButton.activeSelf && !stan.winUI.activeSelf && Time.timeScale == 0);
+        again.Restart();
+        Assert.Equal("0", Shown(stan));
+        Assert.True(!grey.enabled && !stan.restartButton.activeSelf && Time.timeScale == 1);
+        stan.Score = 5;
+        stan.SetImageOnScore();
+        Assert.Equal("5", Shown(stan));
+        Assert.True(stan.winUI.activeSelf && Time.timeScale == 0);
+    }
+
+    [Fact]
+    public void NoteGun()
+    {
+        Gaze();
+        var stan = Stan();
+        Box(Obj("FishAnimator", 0, 0, 8));
+        var gun = Add<GUN_notes_Shoot_script>(Obj("GUN_NOTES"));
+        Add<AudioSource>(gun.gameObject);
+        var note = Prefab("note");
+        Add<MeshRenderer>(note);
+        Add<SphereCollider>(note);
+        Add<Rigidbody>(note).isKinematic = true;
+        Add<note_shoot>(note);
+        gun.nota = note;
+        gun.start_pos = Obj("start", 0, -1, 1);
+        var move = Add<Animator>(Obj("m_gunmove"));
+        Frames(1);
+        Click();
+        Assert.Equal("move", move.state);
+        Assert.Single(Host.All("note(Clone)"));
+        Click();
+        Assert.Single(Host.All("note(Clone)"));
+        Add<ammo_script_notes>(Obj("loader")).AmmoLoaded();
+        Click();
+        Assert.Equal(2, Count("note(Clone)"));
+        Assert.True(TownScene.RunUntil(() => Count("note(Clone)") == 0));
+        Assert.Equal(2, stan.Score);
+        Assert.Equal(2, gun.GetComponent<AudioSource>().played.Count);
+        Assert.False(gun.AmmoFlag);
+        Seconds(3);
+        Assert.True(gun.AmmoFlag);
+
+        gun.gameObject.SetActive(false);
+        Host.Resource("nota_prefab", Prefab("nota_prefab"));
+        Box(Add<NewBehaviourScript>(Obj("clicker", 0, 0, 3)).gameObject);
+        Add<shoot_script_mass>(Obj("mass"));
+        Click(new Vector3(0, 0, 2.5f));
+        Assert.Contains("Down", log);
+        Assert.All(Host.All("nota_prefab(Clone)"), n => Assert.Equal(Vector3.zero, n.transform.position));
+        Assert.Equal(2, Count("nota_prefab(Clone)"));
+        NoErrors();
+    }
+
+    [Fact]
+    public void ScriptedPickups()
+    {
+        Gaze();
+        var sounds = Add<AudioSource>(cam);
+        var ray = Add<raycasting>(cam);
+        ray.RadialProgressBarUI = bar.gameObject;
+        var bucket = Pickup("bucket", 0).gameObject;
+        var head = Pickup("bucketOnHead", 3, active: false).gameObject;
+        var gun1 = Pickup("gun 1", -3, active: false).gameObject;
+        var gun2 = Pickup("gun 2", 0, 10, false).gameObject;
+        (ray.bucket, ray.bucketOnHead, ray.Gun1, ray.Gun2) = (bucket, head, gun1, gun2);
+        var take = Add<AudioSource>(bucket);
+        var bucketGo = Add<bucketGo>(bucket);
+        (bucketGo.RadialProgressBarUI, bucketGo.monsterUI, bucketGo.bucketonhead) = (bar.gameObject, Off("monsterUI"), head);
+        var headGo = Add<bucketHeadGo>(head);
+        (headGo.RadialProgressBarUI, headGo.Gun1, headGo.Gun2, headGo.cam) = (bar.gameObject, gun1, gun2, cam);
+        headGo.bucket3 = Off("bucket 3");
+        headGo.bubleGunGreyUI = Off("grey gun");
+        var b3 = Add<bucket3Go>(headGo.bucket3);
+        (b3.RadialProgressBarUI, b3.Gun1, b3.Gun2, b3.cam) = (bar.gameObject, gun1, gun2, sounds);
+        var icon = Add<Image>(b3.gunico = Obj("icon"));
+        (b3.BuubleGunImage_left, b3.BuubleGunImage_right, b3.BuubleGunImage_clear) = (new Sprite(), new Sprite(), new Sprite());
+        b3.BubbleGun = Off("BubbleGun");
+        Frames(1);
+        Assert.True(bucket.GetComponent<InteractableObjectController>()._hl && bar.Work);
+        Seconds(1.1f);
+        Assert.True(head.activeSelf && bucketGo.monsterUI.activeSelf && !bucket.GetComponent<MeshRenderer>().enabled);
+        Seconds(3.5f);
+        Assert.Single(take.played);
+        Assert.True(bucket == null && bucketGo.monsterUI == null);
+        Look(head);
+        Seconds(1.1f);
+        Assert.True(head == null && gun1.activeSelf && gun2.activeSelf && headGo.bucket3.activeSelf && headGo.bubleGunGreyUI.activeSelf);
+        Look(gun1);
+        Seconds(0.5f);
+        cam.transform.rotation = Quaternion.Euler(0, 20, 0);
+        Frames(1);
+        Assert.False(gun1.GetComponent<InteractableObjectController>()._hl);
+        Look(gun2);
+        Seconds(1.1f);
+        Assert.True(gun1.activeSelf && !gun2.activeSelf && icon.sprite == b3.BuubleGunImage_left);
+        Look(gun1);
+        Seconds(1.1f);
+        Assert.True(!gun1.activeSelf && icon.sprite == b3.BuubleGunImage_clear && b3.BubbleGun.activeSelf);
+        Seconds(3);
+        Assert.True(icon == null && gun1 == null && gun2 == null);
+        Assert.Equal(3, sounds.played.Count);
+
+        var finder = Add<findBucket>(Obj("finder"));
+        (finder.RadialProgressBarUI, finder.bucket, finder.getbucket) = (bar.gameObject, Pickup("bucket 2", 20).gameObject, true);
+        Frames(1);
+        Assert.True(finder.bucket.GetComponent<InteractableObjectController>()._hl);
+        finder.getbucket = false;
+        Frames(1);
+        Assert.False(finder.bucket.GetComponent<InteractableObjectController>()._hl);
+        Host.Resource("podarok_sound", Prefab("podarok_sound"));
+        var gift = Add<ParticlePodarok_scr>(Obj("gift", 1, 2, 3));
+        Frames(1);
+        Near(new Vector3(1, 2, 3), Assert.Single(Host.All("podarok_sound(Clone)")).transform.position);
+        Seconds(2);
+        Assert.True(gift == null);
+        NoErrors();
+    }
 }
