@@ -55,8 +55,6 @@ public class FishTests : Game
 
     static string Mats(GameObject go) => string.Join(",", go.GetComponent<Renderer>().materials.Select(m => m.name));
 
-    void Look(GameObject at) { cam.transform.LookAt(at.transform); Frames(1); }
-
     [Fact]
     public void GazeAndDwell()
     {

@@ -76,6 +76,9 @@ public abstract class Game
         Host.Step();
     }
 
+    /// <summary>Turns the main camera, and with it the gaze, toward the object.</summary>
+    protected static void Look(GameObject at) { Camera.main.transform.LookAt(at.transform); Frames(1); }
+
     protected static void Press(KeyCode key) { Host.Key(key, true); Host.Step(); Host.Key(key, false); Host.Step(); }
 
     protected static int Count(string name) => Host.All(name).Length;
