@@ -236,4 +236,61 @@ public class LabTests : Game
         Assert.Equal("boletus", Assert.Single(Host.All("projectile(Clone)")).GetComponent<projectileScript>().engridi);
         NoErrors();
     }
+
+    string Form() => string.Join(",", Enumerable.Range(0, tik.transform.childCount).Select(i => tik.transform.GetChild(i)).Where(c => c.gameObject.activeSelf).Select(c => c.name));
+
+    [Fact]
+    public void Forms()
+    {
+        Lab();
+        creature.successFire = true;
+        foreach (var (ingredient, form, script) in new (string, string, System.Type)[] {
+            ("boletus", "madTik", null), ("ветка", "halkTik", typeof(tik_halkScript)), ("crystal", "tik_test_1", null), ("dust", "invisibleTik", typeof(tik_invisibleScript)) })
+        {
+            tik.transform.position = start.transform.position;
+            hl.engridi = ingredient;
+            hl.createProjectile();
+            Assert.True(TownScene.RunUntil(() => Count("projectile(Clone)") == 0));
+            Assert.Equal(form, Form());
+            Assert.All(new[] { typeof(tik_flyPoints), typeof(tik_halkScript), typeof(tik_invisibleScript), typeof(tik_rotateScript) },
+                t => Assert.Equal(t == script, ((Behaviour)typeof(GameObject).GetMethod("GetComponent").MakeGenericMethod(t).Invoke(tik, null)).enabled));
+            Assert.Equal(ingredient == "crystal", mix.winUI.activeSelf && Time.timeScale == 0);
+            Time.timeScale = 1;
+            mix.winUI.SetActive(false);
+        }
+        Seconds(1);
+        Assert.InRange(tik.transform.position.y, 0.1f, 5);
+        mix.component = "перо";
+        mix.testBut2 = true;
+        Frames(1);
+        Assert.Equal("flyTik", Form());
+        Seconds(1);
+        Assert.InRange(tik.transform.position.x, 5, 35);
+        Assert.InRange(tik.GetComponent<tik_halkScript>().arroundPosition.x, 0.14f, 0.16f);
+        mix.component = "winner";
+        mix.testBut2 = true;
+        Frames(1);
+        Assert.True(Form() == "tik_test_1" && mix.winUI.activeSelf && Time.timeScale == 0);
+        var turn = tik.transform.eulerAngles.y;
+        Frames(1);
+        Assert.InRange((tik.transform.eulerAngles.y - turn + 360) % 360, 9.9f, 10.1f);
+        NoErrors();
+    }
+
+    [Fact]
+    public void Glow()
+    {
+        var glow = Add<Glow>(Obj("glow"));
+        var plain = new Material();
+        Add<MeshRenderer>(glow.gameObject).materials = new[] { new Material(), plain };
+        (glow.materialIndex, glow.glowingMaterial) = (1, new Material());
+        Frames(1);
+        Assert.Equal(plain, glow.GetComponent<Renderer>().materials[1]);
+        Host.Mouse(0, true);
+        Frames(1);
+        Assert.Equal(glow.glowingMaterial, glow.GetComponent<Renderer>().materials[1]);
+        Host.Mouse(0, false);
+        Frames(1);
+        Assert.Equal(plain, glow.GetComponent<Renderer>().materials[1]);
+    }
 }
