@@ -37,4 +37,8 @@ public class ArcReactorDemoGUI3 : MonoBehaviour {
             frames = 0;
         }
 	}
+
+	void OnGUI () {
+		GUI.Label(new Rect(10, 10, 100, 20), "FPS: " + fps.ToString("F0"));
+	}
 }
