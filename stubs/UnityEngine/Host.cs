@@ -30,7 +30,7 @@ namespace UnityEngine
             keys.Clear(); keysBefore.Clear(); axes.Clear();
             Array.Clear(mouse); Array.Clear(mouseBefore);
             mousePosition = acceleration = Vector3.zero;
-            time = 0; Time.timeScale = 1; Time.deltaTime = 0; Time.frameCount = 0;
+            time = 0; Time.timeScale = 1; Time.deltaTime = 0;
             Physics.contacts.Clear(); PlayerPrefs.prefs.Clear(); GUI.labels.Clear();
             Application.Reset();
             UnityEngine.EventSystems.EventSystem.current = null;
@@ -60,7 +60,6 @@ namespace UnityEngine
             Time.fixedDeltaTime = dt;
             Time.deltaTime = dt * Time.timeScale;
             time += Time.deltaTime;
-            Time.frameCount++;
             Wake(objects.ToArray(), null);
             StartAll();
             if (Time.timeScale > 0)

@@ -116,7 +116,6 @@ namespace UnityEngine
     {
         public void Invoke(string methodName, float time) => Host.Schedule(this, methodName, time, -1);
         public void InvokeRepeating(string methodName, float time, float repeatRate) => Host.Schedule(this, methodName, time, repeatRate);
-        public static void print(object message) => Debug.Log(message);
     }
 
     public class ScriptableObject : Object { }

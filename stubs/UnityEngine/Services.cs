@@ -13,7 +13,6 @@ namespace UnityEngine
         public static float deltaTime { get; internal set; }
         public static float fixedDeltaTime { get; internal set; } = 0.02f;
         public static float time => (float)Host.time;
-        public static int frameCount { get; internal set; }
     }
 
     public static class Screen
