@@ -78,7 +78,7 @@ public class LabTests : Game
         Add<Animator>(lever.animRichag);
 
         bulb = Target("Bulbometer", 4, 3, 5);
-        Add<MeshRenderer>(bulb);
+        Add<MeshRenderer>(bulb).materials = new[] { new Material() };
         Add<ParticleSystem>(Obj("bubbles", 4, 3, 5, bulb));
         mix = Add<smeshivanie>(bulb);
         (mix.cam, mix.tik, mix.startPosition, mix.winUI) = (sound, tik, start.transform, Off("winUI"));
@@ -292,5 +292,30 @@ public class LabTests : Game
         Host.Mouse(0, false);
         Frames(1);
         Assert.Equal(plain, glow.GetComponent<Renderer>().materials[1]);
+    }
+
+    [Fact]
+    public void IngredientAndLeverRules()
+    {
+        Lab();
+        richag.GetComponent<richag_Script>().move();
+        Assert.False(platform2.GetComponent<platform2_move>().move1);
+        (mix.countT, mix.countOperation, mix.oneOperationComplete, hl.operation) = (2, 2, true, 5);
+        GameObject Ingredient(string name, float x)
+        {
+            var go = Target(name, x, -3, 5, "egridi");
+            Add<egridi_Script>(go).bulbometer = bulb;
+            return go;
+        }
+        var boletus = Ingredient("boletus", 4);
+        var dust = Ingredient("dust", 6);
+        foreach (var (at, component, loaded) in new[] { (boletus, "boletus", ""), (dust, "boletus", ""), (bulb, "boletus", "boletus"), (dust, "dust", "boletus"), (bulb, "dust", "boletus") })
+        {
+            Look(at);
+            Seconds(1.1f);
+            Assert.Equal(component, mix.component);
+            Assert.Equal(loaded, hl.engridi);
+        }
+        NoErrors();
     }
 }

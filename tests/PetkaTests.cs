@@ -163,6 +163,22 @@ public class PetkaTests : Game
     }
 
     [Fact]
+    public void RampsTakeOnlyAFittingApproach()
+    {
+        Level(0);
+        var ramp = Obj("ramp", 0, 0.5f, 10, tag: "3_rampa");
+        Box(ramp, 1, true).size = new Vector3(1, 1, 12);
+        var points = Obj("points", 0, 0.5f, 10, ramp);
+        for (int i = 0; i < 3; i++) Obj("point", 0, 0.5f, 5 + i * 5, points);
+        Frames(1);
+        sphere.transform.position = new Vector3(0, 0.5f, 3.6f);
+        Frames(2);
+        var ride = sphere.GetComponent<PetkaSphereRampa>();
+        Assert.Null(ride.rampa);
+        Assert.False(body.isKinematic || sphere.GetComponent<SphereCollider>().isTrigger);
+    }
+
+    [Fact]
     public void SkidAndCrackers()
     {
         var skid = Add<Skid>(Obj("car"));
