@@ -300,8 +300,8 @@ public class FishTests : Game
         Add<CameraHit>(face).stan = stan.gameObject;
         Frames(2);
         Assert.Equal(new[] { "flybool" }, anim.triggers);
-        Near(Vector3.back, root.transform.forward);
-        Near(Vector3.back, fish.transform.forward);
+        Near(-Vector3.forward, root.transform.forward);
+        Near(-Vector3.forward, fish.transform.forward);
         var note = Body("nota", 0, 0, 5);
         note.tag = "notaAmmo";
         note.GetComponent<BoxCollider>().isTrigger = true;

@@ -152,7 +152,7 @@ public class PetkaTests : Game
         Frames(1);
         Assert.False(body.isKinematic || sphere.GetComponent<SphereCollider>().isTrigger);
         Assert.InRange(body.velocity.z, 150, 161);
-        body.velocity = Vector3.back;
+        body.velocity = -Vector3.forward;
         sphere.transform.position = new Vector3(0, 0.5f, 30);
         Seconds(3);
         sphere.transform.position = new Vector3(0, 0.5f, 16.4f);

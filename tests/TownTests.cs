@@ -644,7 +644,7 @@ public class TownGarageTests : Game
         ramp.player = player;
         ramp.moveSpeed = 500;
         var buttons = new MonoBehaviour[] { Add<up>(Obj("up")), Add<down>(Obj("down")), Add<left>(Obj("left")), Add<right>(Obj("right")) };
-        Vector3[] pushes = { Vector3.left, Vector3.right, Vector3.back, Vector3.forward };
+        Vector3[] pushes = { Vector3.left, Vector3.right, -Vector3.forward, Vector3.forward };
         foreach (var b in buttons) Set(b, "controller", ramp.gameObject);
         Frames(1);
         for (int i = 0; i < 4; i++)

@@ -104,7 +104,6 @@ namespace UnityEngine
     public class Animation : Behaviour
     {
         public string played { get; private set; }
-        public bool isPlaying => played != null;
         public void Play(string animation) => played = animation;
     }
 

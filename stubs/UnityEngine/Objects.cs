@@ -22,7 +22,6 @@ namespace UnityEngine
             return an || bn ? an && bn : ReferenceEquals(a, b);
         }
         public static bool operator !=(Object a, Object b) => !(a == b);
-        public static implicit operator bool(Object o) => o != null;
         public override bool Equals(object o) => ReferenceEquals(this, o);
         public override int GetHashCode() => System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
         public override string ToString() => name;
@@ -104,12 +103,6 @@ namespace UnityEngine
             }
         }
         internal virtual void EnabledChanged() { }
-        internal override Component CloneFor(GameObject owner)
-        {
-            var c = (Behaviour)base.CloneFor(owner);
-            c.awoken = c.started = false;
-            return c;
-        }
     }
 
     public class MonoBehaviour : Behaviour
@@ -193,8 +186,6 @@ namespace UnityEngine
         public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
         public Transform Find(string n) => children.FirstOrDefault(c => c.name == n);
-
-        internal override Component CloneFor(GameObject owner) => owner.transform;
     }
 
     public static class Resources
