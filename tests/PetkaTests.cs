@@ -133,15 +133,22 @@ public class PetkaTests : Game
         NoErrors();
     }
 
-    [Fact]
-    public void Ramps()
+    /// <summary>The level and a ramp trigger along z with three points, the first turned by firstYaw.</summary>
+    GameObject Ramp(float firstYaw)
     {
         Level(0);
         var ramp = Obj("ramp", 0, 0.5f, 10, tag: "3_rampa");
         Box(ramp, 1, true).size = new Vector3(1, 1, 12);
         var points = Obj("points", 0, 0.5f, 10, ramp);
         for (int i = 0; i < 3; i++) Obj("point", 0, 0.5f, 5 + i * 5, points);
-        points.transform.GetChild(0).rotation = Quaternion.Euler(0, 180, 0);
+        points.transform.GetChild(0).rotation = Quaternion.Euler(0, firstYaw, 0);
+        return ramp;
+    }
+
+    [Fact]
+    public void Ramps()
+    {
+        var ramp = Ramp(180);
         var ride = sphere.GetComponent<PetkaSphereRampa>();
         Frames(1);
         sphere.transform.position = new Vector3(0, 0.5f, 3.6f);
@@ -165,11 +172,7 @@ public class PetkaTests : Game
     [Fact]
     public void RampsTakeOnlyAFittingApproach()
     {
-        Level(0);
-        var ramp = Obj("ramp", 0, 0.5f, 10, tag: "3_rampa");
-        Box(ramp, 1, true).size = new Vector3(1, 1, 12);
-        var points = Obj("points", 0, 0.5f, 10, ramp);
-        for (int i = 0; i < 3; i++) Obj("point", 0, 0.5f, 5 + i * 5, points);
+        Ramp(0);
         Frames(1);
         sphere.transform.position = new Vector3(0, 0.5f, 3.6f);
         Frames(2);
