@@ -107,17 +107,18 @@ public class RunnerTests : Game
     [Fact]
     public void Button2D()
     {
-        MainCamera("cam", 0, 0, 0);
+        MainCamera("cam", 0, 0, -10).GetComponent<Camera>().orthographic = true;
         Add<castToButton>(Obj("caster"));
-        var button = Obj("Button");
-        Add<BoxCollider2D>(button);
-        Click();
-        Assert.Contains("Попал", log);
-        button.transform.position = new Vector3(10, 0, 0);
+        Add<BoxCollider2D>(Obj("Button", 2, 1));
+        Add<BoxCollider2D>(Obj("Sign", -2, 1));
+        Click(new Vector3(2, 1, 0));
+        Assert.Equal(new[] { "нажал", "рей", "Button", "Попал" }, log);
         log.Clear();
-        Click();
-        Assert.Contains("рей", log);
-        Assert.DoesNotContain("Button", log);
+        Click(new Vector3(-2, 1, 0));
+        Assert.Equal(new[] { "нажал", "рей", "Sign" }, log);
+        log.Clear();
+        Click(new Vector3(0, -3, 0));
+        Assert.Equal(new[] { "нажал", "рей" }, log);
     }
 
     [Fact]

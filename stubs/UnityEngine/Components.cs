@@ -17,19 +17,24 @@ namespace UnityEngine
         public Material(Material source) { name = source.name; color = source.color; }
     }
 
-    /// <summary>A perspective camera (field of view 60) over the Screen's size.</summary>
+    /// <summary>A perspective camera (field of view 60), or an orthographic one that sees
+    /// orthographicSize world units above and below its centre, over the Screen's size.</summary>
     public class Camera : Behaviour
     {
         public float fieldOfView = 60;
+        public bool orthographic;
+        public float orthographicSize = 5;
         public Rect rect = new Rect(0, 0, 1, 1);
 
         public static Camera main => Host.objects.Where(g => g.tag == "MainCamera" && g.inScene && g.activeInHierarchy)
             .Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.enabled);
 
+        /// <summary>Half the view's height at a depth.</summary>
+        float HalfHeight(float depth) => orthographic ? orthographicSize : (float)Math.Tan(fieldOfView / 2 * Mathf.Deg2Rad) * depth;
         Vector3 Local(Vector3 p, float depth)
         {
-            float t = (float)Math.Tan(fieldOfView / 2 * Mathf.Deg2Rad), aspect = (float)Screen.width / Screen.height;
-            return new Vector3((2 * p.x / Screen.width - 1) * t * aspect * depth, (2 * p.y / Screen.height - 1) * t * depth, depth);
+            float h = HalfHeight(depth), aspect = (float)Screen.width / Screen.height;
+            return new Vector3((2 * p.x / Screen.width - 1) * h * aspect, (2 * p.y / Screen.height - 1) * h, depth);
         }
         public Ray ScreenPointToRay(Vector3 pos) => new Ray(transform.position, transform.rotation * Local(pos, 1));
         public Vector3 ScreenToWorldPoint(Vector3 pos) => transform.position + transform.rotation * Local(pos, pos.z);
@@ -37,8 +42,8 @@ namespace UnityEngine
         public Vector3 WorldToScreenPoint(Vector3 p)
         {
             Vector3 l = Quaternion.Inverse(transform.rotation) * (p - transform.position);
-            float t = (float)Math.Tan(fieldOfView / 2 * Mathf.Deg2Rad), aspect = (float)Screen.width / Screen.height;
-            return new Vector3((l.x / (l.z * t * aspect) + 1) * Screen.width / 2, (l.y / (l.z * t) + 1) * Screen.height / 2, l.z);
+            float h = HalfHeight(l.z), aspect = (float)Screen.width / Screen.height;
+            return new Vector3((l.x / (h * aspect) + 1) * Screen.width / 2, (l.y / h + 1) * Screen.height / 2, l.z);
         }
     }
 

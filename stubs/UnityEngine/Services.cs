@@ -35,7 +35,7 @@ namespace UnityEngine
         public static bool GetKeyUp(string name) => !Host.keys.Contains(Code(name)) && Host.keysBefore.Contains(Code(name));
         public static bool GetMouseButton(int button) => Host.mouse[button];
         public static bool GetMouseButtonDown(int button) => Host.mouse[button] && !Host.mouseBefore[button];
-        public static Vector3 mousePosition => Host.mousePosition;
+        public static Vector3 mousePosition => new Vector3(Host.mousePosition.x, Host.mousePosition.y, 0);
         public static Vector3 acceleration => Host.acceleration;
         public static float GetAxis(string axisName) => Host.axes.TryGetValue(axisName, out var v) ? v : 0;
     }
