@@ -17,7 +17,7 @@ public class Skid : MonoBehaviour {
 					Debug.DrawRay(transform.position, -transform.forward);
 					if (_index++ == 2){
                 _index = 2;
-                difference = _latestPosition[2] - 2f * _latestPosition[1] + _latestPosition[0];
+                difference = Mathf.DeltaAngle(_latestPosition[1], _latestPosition[2]) - Mathf.DeltaAngle(_latestPosition[0], _latestPosition[1]);
                 Debug.Log(difference);
                 _latestPosition[0] = _latestPosition[1];
                 _latestPosition[1] = _latestPosition[2];

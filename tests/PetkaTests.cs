@@ -186,9 +186,14 @@ public class PetkaTests : Game
     {
         var skid = Add<Skid>(Obj("car"));
         (skid.left, skid.right) = (Add<ParticleSystem>(Obj("left")), Add<ParticleSystem>(Obj("right")));
-        Frames(3);
+        for (int yaw = 30; yaw >= -30; yaw -= 2)
+        {
+            skid.transform.rotation = Quaternion.Euler(0, yaw, 0);
+            Frames(1);
+        }
+        Frames(2);
         Assert.False(skid.left.isPlaying || skid.right.isPlaying);
-        skid.transform.rotation = Quaternion.Euler(0, 10, 0);
+        skid.transform.rotation = Quaternion.Euler(0, 20, 0);
         Frames(1);
         Assert.True(skid.left.isPlaying && !skid.right.isPlaying);
         skid.left.Stop();
