@@ -11,9 +11,13 @@ public class jumpAndFireFish : MonoBehaviour
     public AudioClip noteSound;
 	public AudioSource audio ;
 
-    void Start()
+    void Awake()
     {
         anim = GetComponent<Animator>();
+    }
+
+    void Start()
+    {
         anim.SetTrigger("flybool");
         // The target and the rotating controller are looked up by name, so both must exist at
         // start.

@@ -299,7 +299,7 @@ public class FishTests : Game
         Box(face, 1, true);
         Add<CameraHit>(face).stan = stan.gameObject;
         Frames(2);
-        Assert.Equal(new[] { "flybool" }, anim.triggers);
+        Assert.Equal(new[] { "flybool", "flybool" }, anim.triggers);
         Near(-Vector3.forward, root.transform.forward);
         Near(-Vector3.forward, fish.transform.forward);
         var note = Body("nota", 0, 0, 5);
@@ -329,8 +329,7 @@ public class FishTests : Game
         sound.Sound_Fish_Down();
         sound.SetShoot();
         Assert.True(up.isPlaying && down.isPlaying && fight.Shoot);
-        // jumpAndFireFish's OnEnable comes before its Start has taken the Animator, as in Unity.
-        Assert.Single(log, l => l.StartsWith("!NullReferenceException"));
+        NoErrors();
     }
 
     [Fact]
