@@ -3,6 +3,7 @@
 // home, runs frames until the part is home, and prints the log and what changed.
 using System;
 using UnityEngine;
+using UnityEngine.AI;
 
 public class TownScene
 {

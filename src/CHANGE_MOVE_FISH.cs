@@ -4,7 +4,7 @@ public class CHANGE_MOVE_FISH : MonoBehaviour {
 	float K;
 	float Timer = 5;
 	public void ChangeMove(){
-	UnityEngine.NavMeshAgent agent =  gameObject.GetComponent<UnityEngine.NavMeshAgent>();
+	UnityEngine.AI.NavMeshAgent agent =  gameObject.GetComponent<UnityEngine.AI.NavMeshAgent>();
 	if (agent.speed < 8){
 		agent.speed = 8;
 		agent.angularSpeed = 200;

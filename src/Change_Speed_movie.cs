@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.AI;
 
 public class Change_Speed_movie : MonoBehaviour {
     private float K;

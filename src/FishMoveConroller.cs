@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.AI;
 
 /// <summary>
 /// Wanders between random child waypoints of wayPoints until _catch is set.

@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.AI;
 
 /// <summary>
 /// Same waypoint wandering as FishMoveConroller but with no catch flag, so it always keeps moving.

@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.AI;
 
 public class blockTrigger : MonoBehaviour {
 			NavMeshAgent agent;

@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.AI;
 
 /// <summary>
 /// One bubble: flies to its target after firing, holds a fish on trigger, then either scores or

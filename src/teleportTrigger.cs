@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.AI;
 
 public class teleportTrigger : MonoBehaviour {
 			public GameObject player;

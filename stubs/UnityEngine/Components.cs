@@ -140,7 +140,10 @@ namespace UnityEngine
         public void Simulate(float t) { }
     }
 
+}
     /// <summary>Moves its object straight toward the destination at speed units a second; there
+namespace UnityEngine.AI
+{
     /// is no navmesh. A disabled agent neither moves nor minds calls, and loses its path.</summary>
     public class NavMeshAgent : Behaviour
     {

@@ -72,7 +72,7 @@ namespace UnityEngine
                 SendMessage(hit.collider.gameObject, "OnMouseDown", null);
             StartAll();
             Each("Update");
-            NavMeshAgent.MoveAll(Time.deltaTime);
+            AI.NavMeshAgent.MoveAll(Time.deltaTime);
             RunInvocations();
             Each("LateUpdate");
             GUI.labels.Clear();
