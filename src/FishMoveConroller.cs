@@ -44,8 +44,8 @@ public class FishMoveConroller : MonoBehaviour {
             {
                 int NumWayPoints;
                 NumWayPoints = wayPoints.transform.childCount;
-                // Index runs from 0 to childCount-2, e.g. 0, 1 or 2 with four children.
-                int RandVar = Random.Range(0, NumWayPoints - 1);
+                // Index runs from 0 to childCount-1, e.g. 0 to 3 with four children.
+                int RandVar = Random.Range(0, NumWayPoints);
                 _target = wayPoints.transform.GetChild(RandVar).transform.position;
                 _b_target = true;
             }

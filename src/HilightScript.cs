@@ -166,7 +166,7 @@ public class HilightScript : MonoBehaviour
                                 // renamed so later Find calls still locate it.
                                 Destroy(bucket);
                                 //Move basket to final position
-                                GameObject bucket_clone = (GameObject)Instantiate(Resources.Load("butsket"), GameObject.Find("ImageTarget").transform.position, new Quaternion(0, 0, 0, 0));
+                                GameObject bucket_clone = (GameObject)Instantiate(Resources.Load("butsket"), GameObject.Find("ImageTarget").transform.position, Quaternion.identity);
                                 //Delete interactable script
                                 Destroy(bucket_clone.GetComponent<InteractableObjectController>());
                                 bucket_clone.transform.parent = GameObject.Find("ImageTarget").transform;
@@ -199,17 +199,18 @@ public class HilightScript : MonoBehaviour
                         Brs.Work = false;
 
                         //Get bubble gun
-                        Image UIGun = GameObject.Find("BubbleGunIco").GetComponent<Image>();
-                        if (BubbleGunGetChapter == 1)
+                        GameObject GunIco = GameObject.Find("BubbleGunIco");
+                        Image UIGun = GunIco != null ? GunIco.GetComponent<Image>() : null;
+                        if (UIGun != null && BubbleGunGetChapter == 1)
                         {
                             UIGun.sprite = BuubleGunImage_right;
                         }
-                        if (BubbleGunGetChapter == 3)
+                        if (UIGun != null && BubbleGunGetChapter == 3)
                         {
                             UIGun.sprite = BuubleGunImage_left;
                         }
 
-                        if (BubbleGunGetChapter == 5)
+                        if (UIGun != null && BubbleGunGetChapter == 5)
                         {
                             UIGun.sprite = BuubleGunImage_clear;
                             BubbleGun.SetActive(true);
@@ -279,7 +280,7 @@ public class HilightScript : MonoBehaviour
         for (int i = 0; i < 5; i++)
         {
             //Rand position
-            int RandVar = Random.Range(0, childs - 1);
+            int RandVar = Random.Range(0, childs);
             Transform target = FishWaypoints.transform.GetChild(RandVar).transform;
 
             //Create fish
@@ -309,8 +310,7 @@ public class HilightScript : MonoBehaviour
 
     /// <summary>
     /// Counts 60 down to 0 once per second. The tick after 0 sets -1, which ends scoring in
-    /// flyBubbles, disarms the gun, restores the buttons and clears bubbles, and it repeats on
-    /// every later tick.
+    /// flyBubbles, disarms the gun, restores the buttons and clears bubbles, and stops the ticks.
     /// </summary>
     void SecondsController()
     {
@@ -324,6 +324,7 @@ public class HilightScript : MonoBehaviour
         {
             // -1 rather than 0 marks the round as over; flyBubbles scores only between 1 and 59.
             lastSecondsCount = -1;
+            CancelInvoke("SecondsController");
             BubbleGun.SetActive(false);
 
             MenuButton.SetActive(true);

@@ -94,9 +94,9 @@ public class InteractableObjectController : MonoBehaviour
         {
             if (_rend != null)
             {
-                // Slot 1 holds the first original material, because Highlight shifted it there.
-                Material[] mats = new Material[1];
-                mats[0] = _rend.materials[1];
+                // The original materials sit from slot 1 on, because Highlight shifted them there.
+                Material[] mats = new Material[_rend.materials.Length - 1];
+                for (int j = 0; j < mats.Length; j++) mats[j] = _rend.materials[j + 1];
                 _rend.materials = mats;
             }
 

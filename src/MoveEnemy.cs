@@ -42,8 +42,8 @@ public class MoveEnemy : MonoBehaviour {
         {
             int NumWayPoints;
             NumWayPoints = wayPoints.transform.childCount;
-            // Index drawn from 0 to childCount-2, e.g. 0 to 2 for four waypoints.
-            int RandVar = Random.Range(0, NumWayPoints-1);
+            // Index drawn from 0 to childCount-1, e.g. 0 to 3 for four waypoints.
+            int RandVar = Random.Range(0, NumWayPoints);
             _target = wayPoints.transform.GetChild(RandVar).transform.position;
             _b_target = true;
         }

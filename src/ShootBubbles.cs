@@ -30,7 +30,7 @@ public class ShootBubbles : MonoBehaviour {
                 animator.Play("gun_animation");
 
                 //Initializate bubble
-               bubble = (GameObject)Instantiate(Resources.Load("BubbleSphere"), GameObject.Find("BubbleStartPos").transform.position,new Quaternion(0,0,0,0) );
+               bubble = (GameObject)Instantiate(Resources.Load("BubbleSphere"), GameObject.Find("BubbleStartPos").transform.position,Quaternion.identity );
                bubble.transform.parent = GameObject.Find("BubbleStartPos").transform;
                // The prefab's own scale is kept as the size the bubble must pass before it counts
                // as ready.

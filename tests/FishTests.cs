@@ -47,7 +47,7 @@ public class FishTests : Game
     {
         var go = Obj(name, x, 0, z, active: active);
         Box(go);
-        Add<MeshRenderer>(go).materials = new[] { new Material { name = "own" } };
+        Add<MeshRenderer>(go).materials = new[] { new Material { name = "own" }, new Material { name = "own2" } };
         Add<MeshRenderer>(Obj("part", x, 0, z, go)).materials = new[] { new Material { name = "child" } };
         var ioc = Add<InteractableObjectController>(go);
         ioc.highlightMaterial = new Material { name = "glow" };
@@ -66,13 +66,13 @@ public class FishTests : Game
         Add<InteractableObjectController>(copy);
         Host.Resource("butsket", copy);
         Frames(1);
-        Assert.Equal("glow,own", Mats(bucket));
+        Assert.Equal("glow,own,own2", Mats(bucket));
         Assert.Equal("child,glow", Mats(bucket.transform.GetChild(0).gameObject));
         Seconds(0.5f);
         Assert.InRange(bar.GetComponent<Image>().fillAmount, 0.45f, 0.55f);
         bucket.transform.position = new Vector3(10, 0, 5);
         Frames(1);
-        Assert.Equal("own", Mats(bucket));
+        Assert.Equal("own,own2", Mats(bucket));
         Assert.Equal("child", Mats(bucket.transform.GetChild(0).gameObject));
         Assert.Equal(0, bar.GetComponent<Image>().fillAmount);
         bucket.transform.position = new Vector3(0, 0, 5);
@@ -98,6 +98,8 @@ public class FishTests : Game
         Look(half1);
         Seconds(1.1f);
         Assert.True(half1 == null && icon == null && hl.BubbleGun.activeSelf);
+        Look(Pickup("shell", 0).gameObject);
+        Seconds(1.1f);
         NoErrors();
     }
 
@@ -115,6 +117,7 @@ public class FishTests : Game
         Host.Resource("FishController", fish);
         Frames(1);
         hl.Arcade();
+        Assert.Contains(Host.All("FishController(Clone)"), f => f.transform.position.x == 9);
         var bubble = Obj("bubble", tag: "bubble");
         Frames(1);
         Assert.True(old == null && GameObject.Find("BubbleGunIco") == null && hl.BubbleGun.activeSelf);
@@ -130,6 +133,9 @@ public class FishTests : Game
         Seconds(1);
         Assert.Equal(-1, hl.lastSecondsCount);
         Assert.True(!hl.BubbleGun.activeSelf && hl.MenuButton.activeSelf && hl.ArcadeButton.activeSelf && bubble == null);
+        hl.Arcade();
+        Seconds(1);
+        Assert.Equal("59", hl.lastSeconds.GetComponent<Text>().text);
         NoErrors();
     }
 
@@ -223,13 +229,13 @@ public class FishTests : Game
             Add<NavMeshAgent>(w.gameObject).speed = 20;
             Set(w, "wayPoints", points);
         }
-        var seen = new System.Collections.Generic.HashSet<float>();
+        var seen = wanderers.Select(_ => new System.Collections.Generic.HashSet<float>()).ToArray();
         for (int i = 0; i < 1000; i++)
         {
             Host.Step();
-            foreach (var w in wanderers) seen.Add(((Vector3)w.GetType().GetField("_target").GetValue(w)).x);
+            for (int k = 0; k < 2; k++) seen[k].Add(((Vector3)wanderers[k].GetType().GetField("_target").GetValue(wanderers[k])).x);
         }
-        Assert.Equal(new float[] { 0, 10, 20 }, seen.OrderBy(x => x));
+        Assert.All(seen, s => Assert.Equal(new float[] { 0, 10, 20, 30 }, s.OrderBy(x => x)));
 
         for (int i = 0; i < 3; i++) Obj("wp", i * 10 - 10, 0, 20, tag: "waypoints");
         var fm = Add<fishMove>(Obj("fish 2"));

@@ -185,6 +185,8 @@ namespace UnityEngine
 
         internal static void Schedule(MonoBehaviour b, string method, float delay, float rate) =>
             invocations.Add(new Invocation { target = b, method = method, due = time + delay, rate = rate });
+        internal static void Cancel(MonoBehaviour b, string method) =>
+            invocations.RemoveAll(i => i.target == b && i.method == method);
 
         static void RunInvocations()
         {
