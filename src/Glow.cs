@@ -10,12 +10,12 @@ public class Glow : MonoBehaviour
     
     public bool Glowing
     {
-        get => _rend.materials[materialIndex] == glowingMaterial;
+        get => _rend.sharedMaterials[materialIndex] == glowingMaterial;
         set
         {
             if (value)
             {
-                Material[] tmp = _rend.materials;
+                Material[] tmp = _rend.sharedMaterials;
                 tmp[materialIndex] = glowingMaterial;
                 _rend.materials = tmp;
             }
@@ -23,7 +23,7 @@ public class Glow : MonoBehaviour
             {
                 if (defaultMaterial != null)
                 {
-                    Material[] tmp = _rend.materials;
+                    Material[] tmp = _rend.sharedMaterials;
                     tmp[materialIndex] = defaultMaterial;
                     _rend.materials = tmp;
                 }
@@ -38,7 +38,7 @@ public class Glow : MonoBehaviour
         _rend = GetComponent<Renderer>();
         if (defaultMaterial == null)
         {
-            defaultMaterial = _rend.materials[materialIndex];
+            defaultMaterial = _rend.sharedMaterials[materialIndex];
         }
     }
 

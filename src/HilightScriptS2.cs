@@ -422,7 +422,7 @@ public class HilightScriptS2 : MonoBehaviour {
 
     public void createProjectile()
     {
-        GameObject projBull = (GameObject)Instantiate(prefabProjectile, gun_itemPosition.transform.position, new Quaternion(0, 0, 0, 0));
+        GameObject projBull = (GameObject)Instantiate(prefabProjectile, gun_itemPosition.transform.position, Quaternion.identity);
         projectileScript projScript = projBull.GetComponent<projectileScript>();
         // The projectile carries the ingredient name that was loaded.
         projScript.engridi = engridi;

@@ -16,12 +16,12 @@ public class moveCatapult : MonoBehaviour
     
     public bool Glowing
     {
-        get => _rend.materials[materialIndex] == glowingMaterial;
+        get => _rend.sharedMaterials[materialIndex] == glowingMaterial;
         set
         {
             if (value)
             {
-                Material[] tmp = _rend.materials;
+                Material[] tmp = _rend.sharedMaterials;
                 tmp[materialIndex] = glowingMaterial;
                 _rend.materials = tmp;
             }
@@ -29,7 +29,7 @@ public class moveCatapult : MonoBehaviour
             {
                 if (defaultMaterial != null)
                 {
-                    Material[] tmp = _rend.materials;
+                    Material[] tmp = _rend.sharedMaterials;
                     tmp[materialIndex] = defaultMaterial;
                     _rend.materials = tmp;
                 }
@@ -44,7 +44,7 @@ public class moveCatapult : MonoBehaviour
         _rend = GetComponent<Renderer>();
         if (defaultMaterial == null)
         {
-            defaultMaterial = _rend.materials[materialIndex];
+            defaultMaterial = _rend.sharedMaterials[materialIndex];
         }
     }
 

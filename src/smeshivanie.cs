@@ -35,6 +35,7 @@ public class smeshivanie : MonoBehaviour {
 
         array.SetValue(Color.blue, 0);
         array.SetValue(Color.cyan, 1);
+        array.SetValue(Color.white, 2);
         array.SetValue(Color.gray, 3);
         array.SetValue(Color.green, 4);
         array.SetValue(Color.grey, 5);
@@ -79,8 +80,8 @@ public class smeshivanie : MonoBehaviour {
         else
         {
             // Random.Range with int arguments excludes the maximum, so with 8 slots the index runs
-            // from 0 to 6.
-            int randomIndex = Mathf.RoundToInt(UnityEngine.Random.Range(0, array.Length - 1));
+            // from 0 to 7.
+            int randomIndex = Mathf.RoundToInt(UnityEngine.Random.Range(0, array.Length));
             MeshRenderer bulbMesh = this.gameObject.GetComponent<MeshRenderer>();
             bulbMesh.material.color = array[randomIndex];
             if(setOneColor==false)

@@ -22,8 +22,8 @@ public class tik_flyPoints : MonoBehaviour {
         if (this.move == false)
         {
 
-            // Int Range excludes the maximum, so the pick is from indices 0 to childCount-2.
-            int randPointIndex = UnityEngine.Random.Range(0, flyPoints.transform.childCount - 1);
+            // Int Range excludes the maximum, so the pick is from indices 0 to childCount-1.
+            int randPointIndex = UnityEngine.Random.Range(0, flyPoints.transform.childCount);
             _goal = flyPoints.transform.GetChild(randPointIndex).transform.position;
             this.move = true;
         }

@@ -221,6 +221,10 @@ public class LabTests : Game
         }
         Assert.Equal(Color.magenta, bulb.GetComponent<MeshRenderer>().material.color);
         Assert.Equal(4, hl.operation);
+        (mix.countT, mix.countOperation) = (0, 100);
+        var drawn = Enumerable.Range(0, 50).Select(_ => { mix.GetZhidkost(); return bulb.GetComponent<MeshRenderer>().material.color; }).ToList();
+        Assert.True(!drawn.Contains(new Color()) && drawn.Contains(Color.yellow));
+        mix.countOperation = 2;
         Look(boletus);
         Seconds(1.1f);
         Assert.Equal("boletus", mix.component);
@@ -266,6 +270,7 @@ public class LabTests : Game
         Assert.Equal("flyTik", Form());
         Seconds(1);
         Assert.InRange(tik.transform.position.x, 5, 35);
+        Assert.True(TownScene.RunUntil(() => tik.transform.position.x > 39));
         Assert.InRange(tik.GetComponent<tik_halkScript>().arroundPosition.x, 0.14f, 0.16f);
         mix.component = "winner";
         mix.testBut2 = true;

@@ -55,6 +55,7 @@ namespace UnityEngine
 
         /// <summary>Hands out a copy of the array, as Unity does.</summary>
         public Material[] materials { get => (Material[])mats.Clone(); set => mats = (Material[])value.Clone(); }
+        public Material[] sharedMaterials => materials;
 
         /// <summary>The first material, made this renderer's own on first use.</summary>
         public Material material
@@ -139,11 +140,11 @@ namespace UnityEngine
         public void Clear() { }
         public void Simulate(float t) { }
     }
-
 }
-    /// <summary>Moves its object straight toward the destination at speed units a second; there
+
 namespace UnityEngine.AI
 {
+    /// <summary>Moves its object straight toward the destination at speed units a second; there
     /// is no navmesh. A disabled agent neither moves nor minds calls, and loses its path.</summary>
     public class NavMeshAgent : Behaviour
     {
