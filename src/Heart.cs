@@ -26,6 +26,7 @@ public class Heart : MonoBehaviour {
 	}
 
 	void OnTriggerEnter(Collider other){
+		if (other.gameObject != player) return;
 		if (hp < 5) {
 			heartSoundObj.GetComponent<AudioSource> ().Play ();
 			Instantiate (starsfx, heartplace, Quaternion.identity);

@@ -30,6 +30,7 @@ public class HomeTrigger : MonoBehaviour {
 	}
 
 	void OnTriggerEnter(Collider other){
+		if (other.gameObject != player) return;
 		if (hp < 5) {
 			Instantiate (heart, GeneratedPosition (), Quaternion.identity);
 		}

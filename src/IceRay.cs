@@ -63,6 +63,7 @@ public class IceRay : MonoBehaviour {
 
 	}
 	void OnTriggerEnter(Collider other){
+		if (other.gameObject != player) return;
 
 	
 

@@ -32,6 +32,7 @@ public class LastHomeTrigger : MonoBehaviour {
 	}
 
 	void OnTriggerEnter(Collider other){
+		if (other.gameObject != player) return;
 		audio.PlayOneShot (laserSound, 1);
 		homepart.SetActive (true);
 		Instantiate (starsfx, homeplace, Quaternion.identity);

@@ -20,6 +20,7 @@ public class PartTrigger : MonoBehaviour {
 	}
 
 	void OnTriggerEnter(Collider other){
+		if (other.gameObject.tag != "Player") return;
 		Instantiate (starsfx, partplace, Quaternion.identity);
 		audio.PlayOneShot (take, 1);
 		part.SetActive (false);

@@ -36,10 +36,12 @@ public class pause : MonoBehaviour {
 				homeUI.SetActive(true);
 				}
 			public void Qiut(){
+				Time.timeScale = 1;
 				camoff.SetActive(false);
 					Application.LoadLevel("Menu");
 			}
 			public void Restart(){
+				Time.timeScale = 1;
 				camoff.SetActive(false);
 					Application.LoadLevel(Application.loadedLevel);
 			}

@@ -122,8 +122,10 @@ public class TownTests : Game
         s.mover.Health = 3;
         Frames(2);
         Assert.Equal(new[] { true, true, true, false, false }, hearts.Select(h => h.activeSelf));
+        Body("ice", 0, 0, 3);
         heart.transform.position = new Vector3(0, 0, 3);
         Frames(1);
+        Assert.True(heart != null);
         heart.transform.position = Vector3.zero;
         Frames(2);
         Assert.True(heart == null && s.mover.Health == 4 && Count("stars(Clone)") == 1);
@@ -140,11 +142,16 @@ public class TownTests : Game
     public void DeliverTheParts()
     {
         var s = new TownScene();
+        var ice = Body("ice", 5, 0, 0);
         Frames(1);
+        Assert.True(s.part.activeSelf);
         TownScene.Click(s.partPlace + new Vector3(0, 0, 0.9f));
         Assert.True(TownScene.RunUntil(() => s.partUI.activeSelf));
         Assert.False(s.part.activeSelf);
         Assert.True(s.homeTrigger.activeSelf);
+        ice.transform.position = s.homePlace;
+        Frames(1);
+        Assert.False(s.homePart.activeSelf);
         s.mover.Health = 4;
         TownScene.Click(s.homePlace - new Vector3(0, 0, 0.9f));
         Assert.True(TownScene.RunUntil(() => s.homePart.activeSelf));
@@ -163,7 +170,9 @@ public class TownTests : Game
         last.winUI = Off("winUI");
         last.pauseUI = Obj("pauseUI");
         last.audio = s.sound.GetComponent<AudioSource>();
+        ice.transform.position = new Vector3(20, 0, 0);
         Frames(1);
+        Assert.False(last.laser.activeSelf);
         s.player.transform.position = new Vector3(20, 0, 0);
         Frames(1);
         Assert.True(last.laser.activeSelf && last.partAllUI.activeSelf && last.homepart.activeSelf);
@@ -224,6 +233,7 @@ public class TownTripTests : Game
     {
         var ice = Prefab(name);
         Box(ice, 2.5f, true);
+        Add<Rigidbody>(ice).isKinematic = true;
         Add<IceRay>(ice).shadow1 = shadow;
         return ice;
     }
@@ -338,12 +348,16 @@ public class TownTripTests : Game
         p.ContGame();
         Assert.Equal(new[] { true, false, false, false, false }, Shown());
         Assert.Equal(1, Time.timeScale);
+        p.StopGame();
         p.Qiut();
         Assert.Equal("Menu", Application.loadedLevelName);
         Assert.False(p.camoff.activeSelf);
+        Assert.Equal(1, Time.timeScale);
         Application.loadedLevel = 4;
+        p.StopGame();
         p.Restart();
         Assert.Equal("LoadLevel 4", log.Last());
+        Assert.Equal(1, Time.timeScale);
     }
 
     [Fact]
