@@ -23,24 +23,23 @@ public class move : MonoBehaviour
 	}
 
     float speed = 5;
+    // Whether the last physics step touched something; Update reads the click once a frame.
+    bool touching;
+
+    void FixedUpdate()
+    {
+        touching = false;
+    }
 
     void OnCollisionStay(Collision collision)
     {
+        touching = true;
 
         // Jumps apply only while touching something. Space pushes 5*200 = 1000 up on every frame
         // it is held; a click pushes 2000 once.
         if (Input.GetKey(KeyCode.Space))
         {
             Vector3 fx = new Vector3(0, 5, 0);
-            float power = 200;
-            Rigidbody rb = GetComponent<Rigidbody>();
-
-            rb.AddForce(fx * power);
-
-        }
-        if (Input.GetMouseButtonDown(0))
-        {
-            Vector3 fx = new Vector3(0, 10, 0);
             float power = 200;
             Rigidbody rb = GetComponent<Rigidbody>();
 
@@ -96,6 +95,8 @@ public class move : MonoBehaviour
 
         // Force is added every frame, e.g. a tilt of 0.5 gives 0.5*2*200 = 200 on that axis.
         rb.AddForce(fx * power);
+        // A click pushes 10*200 = 2000 up once, if the last physics step touched something.
+        if (touching && Input.GetMouseButtonDown(0)) rb.AddForce(new Vector3(0, 10, 0) * power);
 
         // Camera stays 5 up and 5 back on Z, looking at the ball.
         Cam.transform.position = new Vector3(transform.position.x, transform.position.y + 5, transform.position.z - 5);

@@ -149,6 +149,7 @@ public class RunnerTests : Game
         Assert.InRange(body.velocity.y, 19.9f, 20.1f);
         body.velocity = Vector3.zero;
         ball.transform.position = new Vector3(ball.transform.position.x, 0, ball.transform.position.z);
+        Box(Obj("wall", ball.transform.position.x + 0.9f, 0, ball.transform.position.z));
         Frames(1);
         Click();
         Assert.InRange(body.velocity.y, 39.9f, 40.1f);
