@@ -13,13 +13,13 @@ public class ArcReactorDemo4_GunController : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// A or RightArrow turns one way around z; D or LeftArrow turns the other way.
+	/// A or LeftArrow turns one way around z; D or RightArrow turns the other way.
 	/// </summary>
 	void Update () {
-		if(Input.GetKey(KeyCode.A)||Input.GetKey(KeyCode.RightArrow)){
+		if(Input.GetKey(KeyCode.A)||Input.GetKey(KeyCode.LeftArrow)){
 			this.transform.Rotate(new Vector3(0,0,speed*Time.deltaTime));
 		}
-		if(Input.GetKey(KeyCode.D)||Input.GetKey(KeyCode.LeftArrow)){
+		if(Input.GetKey(KeyCode.D)||Input.GetKey(KeyCode.RightArrow)){
 			this.transform.Rotate(new Vector3(0,0,-speed*Time.deltaTime));
 		}
 		if(Input.GetKeyDown(KeyCode.Space)){

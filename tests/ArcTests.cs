@@ -35,9 +35,9 @@ public class ArcTests : Game
         Near(Vector3.up, gun.transform.right);
         Press(KeyCode.Space);
         Assert.True(gun.manager.points == -2 && target != null);
-        Host.Key(KeyCode.LeftArrow, true);
+        Host.Key(KeyCode.RightArrow, true);
         Seconds(1);
-        Host.Key(KeyCode.LeftArrow, false);
+        Host.Key(KeyCode.RightArrow, false);
         Near(Vector3.right, gun.transform.right);
         Press(KeyCode.Space);
         Assert.True(gun.manager.points == 2 && target == null);
