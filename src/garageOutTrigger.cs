@@ -23,10 +23,10 @@ public class garageOutTrigger : MonoBehaviour {
 	}
 
 	void OnTriggerEnter(Collider other){
+			agent.ResetPath();
 		player.GetComponent<NavMeshAgent>().enabled = false;
 			player.GetComponent<MoveToClickPoint>().enabled = false;
 		cyclone.SetActive(true);
-			agent.ResetPath();
 			anim.SetBool("run", false);		
 			Invoke("Soudplay", 3);
 			Invoke("SetHome", 8);

@@ -89,7 +89,8 @@ public class move : MonoBehaviour
         // The head turns toward the push direction on the ground plane, ignoring its own height.
         Vector3 headTarget = new Vector3(transform.position.x, Head.transform.position.y, transform.position.z) + fx;
         Vector3 _target = new Vector3( headTarget.x - Head.transform.position.x, 0, headTarget.z - Head.transform.position.z);
-        Head.transform.rotation = Quaternion.Slerp(Head.transform.rotation, Quaternion.LookRotation(_target), controllTurn*Time.deltaTime);
+        if (_target != Vector3.zero)
+            Head.transform.rotation = Quaternion.Slerp(Head.transform.rotation, Quaternion.LookRotation(_target), controllTurn*Time.deltaTime);
 
         Rigidbody rb = GetComponent<Rigidbody>();
 

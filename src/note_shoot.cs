@@ -39,6 +39,7 @@ public class note_shoot : MonoBehaviour
             NoteStanScript cop = NoteStan.GetComponent<NoteStanScript>();
             cop.Score = ++cop.Score;
             cop.SetImageOnScore();
+            Destroy(gameObject);
            
         }
     }

@@ -20,6 +20,10 @@ public class projectileScript : MonoBehaviour
         {
             target = hit.point;
         }
+        else
+        {
+            target = ray.GetPoint(10000.0f);
+        }
         transform.parent = GameObject.Find("ImageTarget").transform;
     }
     

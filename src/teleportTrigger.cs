@@ -26,10 +26,10 @@ public class teleportTrigger : MonoBehaviour {
 
 		void OnTriggerEnter(Collider other){
 			if(other.gameObject.tag == "Player")
-					{		player.GetComponent<NavMeshAgent>().enabled = false;
+					{		agent.ResetPath();
+							player.GetComponent<NavMeshAgent>().enabled = false;
 							player.GetComponent<MoveToClickPoint>().enabled = false;
 							cyclone.SetActive(true);
-							agent.ResetPath();
 							anim.SetBool("run", false);		
 							Invoke("Soudplay", 3);
 							Invoke("Move", 6);
