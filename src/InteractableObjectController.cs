@@ -96,7 +96,7 @@ public class InteractableObjectController : MonoBehaviour
             {
                 // The original materials sit from slot 1 on, because Highlight shifted them there.
                 Material[] mats = new Material[_rend.materials.Length - 1];
-                for (int j = 0; j < mats.Length; j++) mats[j] = _rend.materials[j + 1];
+                System.Array.Copy(_rend.materials, 1, mats, 0, mats.Length);
                 _rend.materials = mats;
             }
 
