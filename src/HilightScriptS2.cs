@@ -81,10 +81,12 @@ public class HilightScriptS2 : MonoBehaviour {
                     if (hit.collider.name == "buttonLeft")
                     {
                         moveCatapultLeft.move = true;
+                        moveCatapultRight.move = false;
                     }
                     else if (hit.collider.name == "buttonRight")
                     {
                         moveCatapultRight.move = true;
+                        moveCatapultLeft.move = false;
                     }
                     else if (hit.collider.tag == "catapultItem")
                     {

@@ -31,6 +31,7 @@ public class IceRay : MonoBehaviour {
 			{
 				Debug.DrawLine (transform.position, hitInfo.point, Color.red);
 			} 
+			else return;
 			Vector3 newshadowplace = new Vector3 (hitInfo.point.x, hitInfo.point.y*1.05f, hitInfo.point.z);
 			Vector3 newplayershadowplace = new Vector3 (hitInfo.point.x, hitInfo.point.y-1, hitInfo.point.z);
 

@@ -55,7 +55,7 @@ public class tik_Script : MonoBehaviour {
         Rigidbody rb = transform.GetComponent<Rigidbody>();
         rb.isKinematic = true;
         childCount = wayPoints.transform.childCount;
-        transform.rotation = new Quaternion(0, 180, 0, 450);
+        transform.rotation = Quaternion.Euler(0, 180, 0);
 
         GameObject camera = GameObject.Find("ARCamera");
         HL_scr2 = camera.GetComponent<HilightScriptS2>();
@@ -174,7 +174,7 @@ public class tik_Script : MonoBehaviour {
             Rigidbody rb = transform.GetComponent<Rigidbody>();
             rb.isKinematic = true;
             prepare = true;
-            transform.rotation = new Quaternion(0, 180, 0, 450);
+            transform.rotation = Quaternion.Euler(0, 180, 0);
         }
     }
 
@@ -187,7 +187,7 @@ public class tik_Script : MonoBehaviour {
         {
             
             successFire = true;
-            transform.rotation = new Quaternion(0, 180, 0, 450);
+            transform.rotation = Quaternion.Euler(0, 180, 0);
             _goal = transform.position;
             Rigidbody rb = transform.GetComponent<Rigidbody>();
             rb.isKinematic = true;
