@@ -22,7 +22,7 @@ public class CHANGE_MOVE_FISH : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 	
-	K = K + 1*Time.deltaTime*1;	
+	K += Time.deltaTime;	
 		if (K>Timer){
 			ChangeMove();
 			Timer = Random.Range(5,15);

@@ -33,7 +33,7 @@ public class Change_Speed_movie : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        K += 1 * Time.deltaTime * 1;
+        K += Time.deltaTime;
         
 	    // First toggle comes after 5 seconds; later ones after a whole 5 to 14 seconds, since int
 	    // Random.Range excludes its max.

@@ -31,7 +31,7 @@ public class RadialProgressBar_script : MonoBehaviour {
             if (Bar.fillAmount < 1)
             {
                 // Fills one unit per second, so a full bar needs about one second of steady gaze.
-                Bar.fillAmount += 1 * Time.deltaTime;
+                Bar.fillAmount += Time.deltaTime;
             }
             else
             {

@@ -45,7 +45,7 @@ public class ShootBubbles : MonoBehaviour {
             {
                 // Grows 0.01 per second on each axis, e.g. a prefab scale of 0.05 takes about five
                 // seconds.
-                bubble.transform.localScale += new Vector3(0.01f,0.01f,0.01f) * Time.deltaTime*1;
+                bubble.transform.localScale += new Vector3(0.01f,0.01f,0.01f) * Time.deltaTime;
 
                 if (bubble.transform.localScale.x > FinishScale.x)
                 {

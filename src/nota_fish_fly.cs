@@ -35,7 +35,7 @@ NoteStanScript  controller1 = noteStan.GetComponent<NoteStanScript >();
 	if(collision.gameObject.name == "Camera")
 	
 	{
-	controller1.Score = --controller1.Score;
+	controller1.Score--;
 	controller1.SetImageOnScore();
 	
 		Destroy(gameObject);

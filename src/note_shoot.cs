@@ -37,7 +37,7 @@ public class note_shoot : MonoBehaviour
         {
             GameObject NoteStan = GameObject.Find("NoteStan");
             NoteStanScript cop = NoteStan.GetComponent<NoteStanScript>();
-            cop.Score = ++cop.Score;
+            cop.Score++;
             cop.SetImageOnScore();
             Destroy(gameObject);
            
