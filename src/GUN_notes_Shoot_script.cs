@@ -22,7 +22,7 @@ public bool AmmoFlag = true;
             // Needs a scene object named "m_gunmove" with an Animator, looked up on every shot.
             Animator animator = GameObject.Find("m_gunmove").GetComponent<Animator>();
             animator.Play ("move");
-            GameObject note = Instantiate(nota, start_pos.transform.position, Quaternion.identity); //ここで生成
+            Instantiate(nota, start_pos.transform.position, Quaternion.identity); //ここで生成
             // Clicks are ignored until SetAmmo runs three seconds later and sets this back.
             AmmoFlag = false;
             Invoke("SetAmmo", 3.0f);

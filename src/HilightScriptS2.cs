@@ -424,7 +424,7 @@ public class HilightScriptS2 : MonoBehaviour {
 
     public void createProjectile()
     {
-        GameObject projBull = (GameObject)Instantiate(prefabProjectile, gun_itemPosition.transform.position, Quaternion.identity);
+        GameObject projBull = Instantiate(prefabProjectile, gun_itemPosition.transform.position, Quaternion.identity);
         projectileScript projScript = projBull.GetComponent<projectileScript>();
         // The projectile carries the ingredient name that was loaded.
         projScript.engridi = engridi;

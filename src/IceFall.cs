@@ -25,8 +25,6 @@ public class IceFall : MonoBehaviour {
 		timeLeft -= Time.deltaTime;
 
 		if (timeLeft < 0) {
-			RaycastHit hitInfo;
-
 			Vector3 newiceplace = new Vector3 (player.transform.position.x, player.transform.position.y+20, player.transform.position.z);
 			{
 					Instantiate(ice1, newiceplace , Quaternion.Euler (180, 0, 0));

@@ -26,7 +26,6 @@ public class IceRay : MonoBehaviour {
 	void Update () {
 
 			RaycastHit hitInfo;
-			Vector3 down = transform.TransformDirection (Vector3.down);
 			if (Physics.Raycast (transform.position, Vector3.down, out hitInfo, 100)) 
 			{
 				Debug.DrawLine (transform.position, hitInfo.point, Color.red);
@@ -41,11 +40,11 @@ public class IceRay : MonoBehaviour {
 		
 			if (hitInfo.collider.gameObject == player) 
 				{
-						clone = (GameObject)Instantiate (shadow1, newplayershadowplace, Quaternion.identity);
+						clone = Instantiate (shadow1, newplayershadowplace, Quaternion.identity);
 						shadowflag = true;
 				} 
 					else {
-						clone = (GameObject)Instantiate (shadow1, newshadowplace, Quaternion.identity);
+						clone = Instantiate (shadow1, newshadowplace, Quaternion.identity);
 						shadowflag = true;
 						}
 			}

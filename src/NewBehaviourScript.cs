@@ -24,7 +24,7 @@ public class NewBehaviourScript : MonoBehaviour
         if (Input.GetMouseButtonDown(0))
         {
             Debug.Log("Shoot");
-            GameObject note = (GameObject)Instantiate(Resources.Load("nota_prefab"), GameObject.Find("ARCamera").transform.position, Quaternion.identity);
+            Instantiate(Resources.Load("nota_prefab"), GameObject.Find("ARCamera").transform.position, Quaternion.identity);
         }
     }
 }

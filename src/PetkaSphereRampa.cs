@@ -57,10 +57,9 @@ public class PetkaSphereRampa : MonoBehaviour
             }
             if (_goal != new Vector3(0, 0, 0))
             {
-                Vector3 vel = _goal;
-                petka.transform.LookAt(vel);
+                petka.transform.LookAt(_goal);
                 GetComponent<PetkaSphereController>().startForward = petka.transform.forward;
-                GetComponent<PetkaSphereController>().startForward = vel;
+                GetComponent<PetkaSphereController>().startForward = _goal;
             }
 
             float distance = (transform.position - _goal).magnitude;

@@ -7,8 +7,7 @@ public class UICont : MonoBehaviour
 
     private float InputGetAxis(string axis)
     {
-        var value = Input.GetAxis(axis);
-        return value;
+        return Input.GetAxis(axis);
     }
     /// <summary>
     /// OnGUI runs several times per frame, so the axes are cleared first and only stay set while a

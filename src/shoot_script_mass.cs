@@ -10,7 +10,7 @@ public class shoot_script_mass : MonoBehaviour {
         // ARCamera.
         if(Input.GetMouseButtonDown(0)) {
             Debug.Log("Shoot");
-            GameObject note = (GameObject)Instantiate(Resources.Load("nota_prefab"),GameObject.Find("ARCamera").transform.position,Quaternion.identity);
+            Instantiate(Resources.Load("nota_prefab"),GameObject.Find("ARCamera").transform.position,Quaternion.identity);
         }
     }
 }

@@ -34,8 +34,7 @@ public class tik_flyPoints : MonoBehaviour {
         // looked at.
         if (_goal != new Vector3(0,0,0))
         {
-            Vector3 lookPos = _goal;
-            transform.LookAt(lookPos);
+            transform.LookAt(_goal);
         }
 
 

@@ -45,8 +45,7 @@ public class tik_invisibleScript : MonoBehaviour {
         // A zero vector is treated as "no goal", so a point at the world origin is not looked at.
         if (_goal != new Vector3(0, 0, 0))
         {
-            Vector3 lookPos = _goal;
-            transform.LookAt(lookPos);
+            transform.LookAt(_goal);
         }
 
 
