@@ -5,7 +5,7 @@ using UnityEngine;
 /// magenta and moves the gaze controller to stage 4. SetIngredient changes the creature's form.
 /// </summary>
 public class smeshivanie : MonoBehaviour {
-    private Color[] array = new Color[8];
+    private Color[] colors = new Color[8];
     public int countT;
     
     private bool setOneColor;
@@ -33,14 +33,14 @@ public class smeshivanie : MonoBehaviour {
         GameObject camera = GameObject.Find("ARCamera");
         HL_scr2 = camera.GetComponent<HilightScriptS2>();
 
-        array.SetValue(Color.blue, 0);
-        array.SetValue(Color.cyan, 1);
-        array.SetValue(Color.white, 2);
-        array.SetValue(Color.gray, 3);
-        array.SetValue(Color.green, 4);
-        array.SetValue(Color.grey, 5);
-        array.SetValue(Color.red, 6);
-        array.SetValue(Color.yellow, 7);
+        colors[0] = Color.blue;
+        colors[1] = Color.cyan;
+        colors[2] = Color.white;
+        colors[3] = Color.gray;
+        colors[4] = Color.green;
+        colors[5] = Color.grey;
+        colors[6] = Color.red;
+        colors[7] = Color.yellow;
 	}
 	
 	// Update is called once per frame
@@ -81,9 +81,9 @@ public class smeshivanie : MonoBehaviour {
         {
             // Random.Range with int arguments excludes the maximum, so with 8 slots the index runs
             // from 0 to 7.
-            int randomIndex = Mathf.RoundToInt(UnityEngine.Random.Range(0, array.Length));
+            int randomIndex = UnityEngine.Random.Range(0, colors.Length);
             MeshRenderer bulbMesh = this.gameObject.GetComponent<MeshRenderer>();
-            bulbMesh.material.color = array[randomIndex];
+            bulbMesh.material.color = colors[randomIndex];
             if(setOneColor==false)
             {
                 setOneColor = true;
