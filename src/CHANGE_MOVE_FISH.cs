@@ -1,7 +1,7 @@
 using UnityEngine;
 
 public class CHANGE_MOVE_FISH : MonoBehaviour {
-	float K;
+	float elapsed;
 	float Timer = 5;
 	public void ChangeMove(){
 	UnityEngine.AI.NavMeshAgent agent =  gameObject.GetComponent<UnityEngine.AI.NavMeshAgent>();
@@ -22,11 +22,11 @@ public class CHANGE_MOVE_FISH : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 	
-	K += Time.deltaTime;	
-		if (K>Timer){
+	elapsed += Time.deltaTime;	
+		if (elapsed>Timer){
 			ChangeMove();
 			Timer = Random.Range(5,15);
-			K = 0;
+			elapsed = 0;
 
 		}
 

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.AI;
 
 public class Change_Speed_movie : MonoBehaviour {
-    private float K;
+    private float elapsed;
     private float Timer = 5;
 
     /// <summary>
@@ -33,15 +33,15 @@ public class Change_Speed_movie : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        K += Time.deltaTime;
+        elapsed += Time.deltaTime;
         
 	    // First toggle comes after 5 seconds; later ones after a whole 5 to 14 seconds, since int
 	    // Random.Range excludes its max.
-	    if(K > Timer)
+	    if(elapsed > Timer)
         {
             ChangeMove();
             Timer = Random.Range(5, 15);
-            K = 0;
+            elapsed = 0;
         }
 	}
 

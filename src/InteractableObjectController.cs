@@ -21,11 +21,11 @@ public class InteractableObjectController : MonoBehaviour
     /// Appends highlightMaterial as the last slot of each child renderer, then recurses, so the
     /// whole subtree is covered.
     /// </summary>
-    private void highlight(Transform transfs)
+    private void highlight(Transform parent)
     {
-        for (int i = 0; i < transfs.childCount; i++)
+        for (int i = 0; i < parent.childCount; i++)
         {
-            Transform child = transfs.GetChild(i);
+            Transform child = parent.GetChild(i);
             Renderer rendr = child.gameObject.GetComponent<Renderer>();
             if (rendr != null)
             {
@@ -42,11 +42,11 @@ public class InteractableObjectController : MonoBehaviour
     /// Drops the last slot on each descendant renderer. That is the slot highlight() appended, so
     /// the two must stay paired.
     /// </summary>
-    private void UNhighlight(Transform transfs)
+    private void unhighlight(Transform parent)
     {
-        for (int i = 0; i < transfs.childCount; i++)
+        for (int i = 0; i < parent.childCount; i++)
         {
-            Transform child = transfs.GetChild(i);
+            Transform child = parent.GetChild(i);
             Renderer rendr = child.gameObject.GetComponent<Renderer>();
             if (rendr != null)
             {
@@ -55,7 +55,7 @@ public class InteractableObjectController : MonoBehaviour
 
                 rendr.materials = mats;
             }
-            UNhighlight(child);
+            unhighlight(child);
         }
     }
 
@@ -100,7 +100,7 @@ public class InteractableObjectController : MonoBehaviour
                 _rend.materials = mats;
             }
 
-            UNhighlight(transform);
+            unhighlight(transform);
 
             _hl = false;
         }

@@ -6,7 +6,7 @@ public class MoveToClickPoint : MonoBehaviour {
 	private NavMeshAgent agent;
 	Animator anim;
 	public GameObject flag;
-	GameObject oldfalg;
+	GameObject oldFlag;
 	public Camera Camera;
 	public bool stop;
 	public GameObject loseUI;
@@ -56,8 +56,8 @@ public class MoveToClickPoint : MonoBehaviour {
 			Debug.Log ("3");
 				running = true;
 
-			oldfalg = GameObject.Find ("flag_pref(Clone)");
-			Destroy (oldfalg);
+			oldFlag = GameObject.Find ("flag_pref(Clone)");
+			Destroy (oldFlag);
 
 
 			Instantiate (flag, hit.point, Quaternion.identity);

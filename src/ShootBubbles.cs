@@ -10,11 +10,11 @@ public class ShootBubbles : MonoBehaviour {
     GameObject bubble;
     Vector3 FinishScale;
 
-    AudioSource sourse;
+    AudioSource source;
     public AudioClip bubbleSound;
 	// Use this for initialization
 	void Start () {
-        sourse = GetComponent<AudioSource>();
+        source = GetComponent<AudioSource>();
     }
 	
 	// Update is called once per frame
@@ -73,7 +73,7 @@ public class ShootBubbles : MonoBehaviour {
                 bubble.transform.parent = GameObject.Find("ImageTarget").transform;
                 Ammo = false;
 
-                sourse.PlayOneShot(bubbleSound, 0.9f);
+                source.PlayOneShot(bubbleSound, 0.9f);
 
                 Ray r = Camera.main.ScreenPointToRay(new Vector3(Screen.width * 0.5f, Screen.height * 0.5f, 1));
 

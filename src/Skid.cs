@@ -4,7 +4,7 @@ public class Skid : MonoBehaviour {
 			public ParticleSystem left, right;
 			private int _index;
 			public float skidThreshold = 3f;
-			private float [] _latestPosition = new float[3];
+			private float [] _latestHeading = new float[3];
 	void Start () {
 	
 	}
@@ -12,15 +12,15 @@ public class Skid : MonoBehaviour {
 	void Update () {
 
 					var difference = 0f;
-					_latestPosition[_index] = transform.rotation.eulerAngles.y;
+					_latestHeading[_index] = transform.rotation.eulerAngles.y;
 
 					Debug.DrawRay(transform.position, -transform.forward);
 					if (_index++ == 2){
                 _index = 2;
-                difference = Mathf.DeltaAngle(_latestPosition[1], _latestPosition[2]) - Mathf.DeltaAngle(_latestPosition[0], _latestPosition[1]);
+                difference = Mathf.DeltaAngle(_latestHeading[1], _latestHeading[2]) - Mathf.DeltaAngle(_latestHeading[0], _latestHeading[1]);
                 Debug.Log(difference);
-                _latestPosition[0] = _latestPosition[1];
-                _latestPosition[1] = _latestPosition[2];
+                _latestHeading[0] = _latestHeading[1];
+                _latestHeading[1] = _latestHeading[2];
         }
 
         if (difference > skidThreshold && !left.isPlaying && !right.isPlaying ) {

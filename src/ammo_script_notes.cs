@@ -15,8 +15,8 @@ public class ammo_script_notes : MonoBehaviour
     }
 	public void AmmoLoaded(){
 	       GameObject gun = GameObject.Find("GUN_NOTES");
-			GUN_notes_Shoot_script cop = gun.GetComponent<GUN_notes_Shoot_script>();
-			 cop.AmmoFlag = true;
+			GUN_notes_Shoot_script shootScript = gun.GetComponent<GUN_notes_Shoot_script>();
+			 shootScript.AmmoFlag = true;
 	}
 
 }

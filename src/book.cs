@@ -52,7 +52,7 @@ public class book : MonoBehaviour
             if (!over)
             {
                 Debug.Log("next step");
-                Gouot();
+                GoOut();
             }
         }
 
@@ -96,7 +96,7 @@ public class book : MonoBehaviour
        
     }
 
-    void Gouot()
+    void GoOut()
     {
         Debug.Log("out");
         find = false;

@@ -30,13 +30,13 @@ public class nota_fish_fly : MonoBehaviour
     }
 void OnTriggerEnter(Collider collision){
 GameObject noteStan = GameObject.Find("NoteStan");
-NoteStanScript  controller1 = noteStan.GetComponent<NoteStanScript >();
-	Debug.Log(collision.gameObject.name + "   --------------- " + controller1.Score);
+NoteStanScript  stanScript = noteStan.GetComponent<NoteStanScript >();
+	Debug.Log(collision.gameObject.name + "   --------------- " + stanScript.Score);
 	if(collision.gameObject.name == "Camera")
 	
 	{
-	controller1.Score--;
-	controller1.SetImageOnScore();
+	stanScript.Score--;
+	stanScript.SetImageOnScore();
 	
 		Destroy(gameObject);
 

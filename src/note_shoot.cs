@@ -36,9 +36,9 @@ public class note_shoot : MonoBehaviour
         if (collision.gameObject == fish)
         {
             GameObject NoteStan = GameObject.Find("NoteStan");
-            NoteStanScript cop = NoteStan.GetComponent<NoteStanScript>();
-            cop.Score++;
-            cop.SetImageOnScore();
+            NoteStanScript stanScript = NoteStan.GetComponent<NoteStanScript>();
+            stanScript.Score++;
+            stanScript.SetImageOnScore();
             Destroy(gameObject);
            
         }

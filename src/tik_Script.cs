@@ -148,21 +148,21 @@ public class tik_Script : MonoBehaviour {
     {
         if (successFire == false)
         {
-            ParticleSystem tTPPS = tpTik.GetComponent<ParticleSystem>();
-            tTPPS.Play();
+            ParticleSystem tikParticles = tpTik.GetComponent<ParticleSystem>();
+            tikParticles.Play();
 
-            ParticleSystem lTPPS = tpLoshka.GetComponent<ParticleSystem>();
-            lTPPS.Play();
+            ParticleSystem loshkaParticles = tpLoshka.GetComponent<ParticleSystem>();
+            loshkaParticles.Play();
         }
     }
 
     public void runTPSmeshivanie()
     {
-        ParticleSystem tTPPS = tpTik.GetComponent<ParticleSystem>();
-        tTPPS.Play();
+        ParticleSystem tikParticles = tpTik.GetComponent<ParticleSystem>();
+        tikParticles.Play();
 
-        ParticleSystem tTTPS = tpSmeshivanie.GetComponent<ParticleSystem>();
-        tTTPS.Play();
+        ParticleSystem smeshivanieParticles = tpSmeshivanie.GetComponent<ParticleSystem>();
+        smeshivanieParticles.Play();
     }
 
     void returnTik()
