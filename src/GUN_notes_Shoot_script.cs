@@ -12,13 +12,13 @@ public bool AmmoFlag = true;
 
     // Use this for initialization
     void Start () {
-        audio = GetComponent<AudioSource>();        //②
+        audio = GetComponent<AudioSource>();
     }
 
     // Update is called once per frame
     void Update () {
         if (Input.GetMouseButtonDown(0) && AmmoFlag){//マウスの左ボタンが押されたとき
-            audio.PlayOneShot(noteSound, 0.9f);//②
+            audio.PlayOneShot(noteSound, 0.9f);
             // Needs a scene object named "m_gunmove" with an Animator, looked up on every shot.
             Animator animator = GameObject.Find("m_gunmove").GetComponent<Animator>();
             animator.Play ("move");
