@@ -117,7 +117,7 @@ public class Canvas_and_movie : MonoBehaviour {
 					RB.AddForce(Vector3.forward*speed);
 				}
 			} else {
-				RB.velocity = new Vector3(0,0,0);
+				RB.velocity = Vector3.zero;
 			}
 		}
 		HeroMesh.transform.position = HERO.transform.position + Hero_Distance;

@@ -170,7 +170,7 @@ public class HilightScript : MonoBehaviour
                                 //Delete interactable script
                                 Destroy(bucket_clone.GetComponent<InteractableObjectController>());
                                 bucket_clone.transform.parent = GameObject.Find("ImageTarget").transform;
-                                bucket_clone.transform.localScale = new Vector3(1, 1, 1);
+                                bucket_clone.transform.localScale = Vector3.one;
                                 bucket_clone.transform.localPosition = new Vector3(-0.2175f, 0.1412f, 0.1962f);
                                 bucket_clone.transform.Rotate(new Vector3(270,0,0));
                                 bucket_clone.name = "butsket";

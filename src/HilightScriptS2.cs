@@ -403,7 +403,7 @@ public class HilightScriptS2 : MonoBehaviour {
                         Rigidbody rb = lastSelectedItem.GetComponent<Rigidbody>();
                         rb.isKinematic = true;
                         lastSelectedItem.transform.parent = gun_itemPosition.transform;
-                        lastSelectedItem.transform.localPosition = new Vector3(0, 0, 0);
+                        lastSelectedItem.transform.localPosition = Vector3.zero;
                         getItem_Active = true;
                     }
                     else

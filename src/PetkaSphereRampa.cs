@@ -55,7 +55,7 @@ public class PetkaSphereRampa : MonoBehaviour
                 _goal = pointsRampa.transform.GetChild(lastIndex).transform.position;
                 move = true;
             }
-            if (_goal != new Vector3(0, 0, 0))
+            if (_goal != Vector3.zero)
             {
                 petka.transform.LookAt(_goal);
                 GetComponent<PetkaSphereController>().startForward = petka.transform.forward;

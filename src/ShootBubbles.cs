@@ -35,7 +35,7 @@ public class ShootBubbles : MonoBehaviour {
                // The prefab's own scale is kept as the size the bubble must pass before it counts
                // as ready.
                FinishScale = bubble.transform.localScale;
-               bubble.transform.localScale = new Vector3(0,0,0);
+               bubble.transform.localScale = Vector3.zero;
 
 
                UpperScale = "Up";

@@ -105,7 +105,7 @@ public class flyBubbles : MonoBehaviour
                         bubles = GameObject.FindGameObjectsWithTag("bubble");
                         foreach (GameObject ba in bubles) Destroy(ba.gameObject);
                         fish.transform.parent = butsket.transform;
-                        fish.transform.localPosition = new Vector3(0, 0, 0);
+                        fish.transform.localPosition = Vector3.zero;
                         // Enables jumpAndFireFish on the FishAnimator found in Start, not the one
                         // located in OnTriggerEnter.
                         fishy.GetComponent<jumpAndFireFish>().enabled = true;
@@ -153,7 +153,7 @@ public class flyBubbles : MonoBehaviour
             // The fish rides inside the bubble, and the bubble is pinned to FishPosition.
             fish.transform.parent = gameObject.transform;
             this.gameObject.transform.parent = fishPosition.transform;
-            transform.localPosition = new Vector3(0, 0, 0);
+            transform.localPosition = Vector3.zero;
             getFish = true;
         }
     }

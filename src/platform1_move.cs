@@ -22,8 +22,8 @@ public class platform1_move : MonoBehaviour
         tik_Script tikScript = tik.GetComponent<tik_Script>();
         tikScript.moveBool = false;
         tik.transform.parent = gameObject.transform;
-        tik.transform.position = new Vector3(0, 0, 0);
-        tik.transform.localPosition = new Vector3(0, 0, 0);
+        tik.transform.position = Vector3.zero;
+        tik.transform.localPosition = Vector3.zero;
         Animator anim = gameObject.GetComponent<Animator>();
         anim.Play("platform_move1");
     }

@@ -32,7 +32,7 @@ public class tik_flyPoints : MonoBehaviour {
 
         // A zero vector is treated as "no goal", so a fly point at the world origin is never
         // looked at.
-        if (_goal != new Vector3(0,0,0))
+        if (_goal != Vector3.zero)
         {
             transform.LookAt(_goal);
         }

@@ -43,7 +43,7 @@ public class tik_invisibleScript : MonoBehaviour {
 
 
         // A zero vector is treated as "no goal", so a point at the world origin is not looked at.
-        if (_goal != new Vector3(0, 0, 0))
+        if (_goal != Vector3.zero)
         {
             transform.LookAt(_goal);
         }
