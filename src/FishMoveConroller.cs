@@ -42,8 +42,7 @@ public class FishMoveConroller : MonoBehaviour {
             }
             else
             {
-                int NumWayPoints;
-                NumWayPoints = wayPoints.transform.childCount;
+                int NumWayPoints = wayPoints.transform.childCount;
                 // Index runs from 0 to childCount-1, e.g. 0 to 3 with four children.
                 int RandVar = Random.Range(0, NumWayPoints);
                 _target = wayPoints.transform.GetChild(RandVar).transform.position;

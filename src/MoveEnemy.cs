@@ -40,8 +40,7 @@ public class MoveEnemy : MonoBehaviour {
         }
         else
         {
-            int NumWayPoints;
-            NumWayPoints = wayPoints.transform.childCount;
+            int NumWayPoints = wayPoints.transform.childCount;
             // Index drawn from 0 to childCount-1, e.g. 0 to 3 for four waypoints.
             int RandVar = Random.Range(0, NumWayPoints);
             _target = wayPoints.transform.GetChild(RandVar).transform.position;
