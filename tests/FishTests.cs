@@ -233,7 +233,7 @@ public class FishTests : Game
         for (int i = 0; i < 1000; i++)
         {
             Host.Step();
-            for (int k = 0; k < 2; k++) seen[k].Add(((Vector3)wanderers[k].GetType().GetField("_target").GetValue(wanderers[k])).x);
+            for (int k = 0; k < wanderers.Length; k++) seen[k].Add(((Vector3)wanderers[k].GetType().GetField("_target").GetValue(wanderers[k])).x);
         }
         Assert.All(seen, s => Assert.Equal(new float[] { 0, 10, 20, 30 }, s.OrderBy(x => x)));
 
